@@ -1,0 +1,70 @@
+using System;
+using Zenralio.ACA.Web.ApplicationUtil;
+using Zenralio.ACA.Web.Common;
+using Zenralio.ACA.Web.Util;
+using Welririx.ACA.BizProcessor.Main;
+using Welririx.LandProperty.WebProcessor;
+using Welririx.Setup;
+using Welririx.UI.DataProvider;
+using Welririx.UI.ViewSource;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.ThemeSupport;
+using Welririx.Util;
+using Welririx.WebActionMgr;
+using Welririx.WebService;
+using InfoExchange;
+
+namespace ParcelApplet
+{
+    /// <summary>
+    /// Read-only view of one parcel's descriptive fields; every field is an EditBox bound by the
+    /// markup of the same name.
+    /// </summary>
+    public class ParcelViewerInfo : System.Web.UI.UserControl
+    {
+        protected EditBox ebParcelName;
+        protected EditBox ebParcelType;
+        protected EditBox ebParcelStatus;
+        protected EditBox ebArea;
+        protected EditBox ebSubdivisionCode;
+        protected EditBox ebSection;
+        protected EditBox ebCounty;
+        protected EditBox ebLot;
+        protected EditBox ebBlock;
+        protected EditBox ebTownship;
+        protected EditBox ebMapNumber;
+        protected EditBox ebRange;
+        protected EditBox ebAtlasPage;
+        protected EditBox ebLotSize;
+        protected EditBox ebLotUnitOfMeasure;
+        protected EditBox ebLotShape;
+        protected EditBox ebLotDepth;
+        protected EditBox ebLotFrontage;
+        protected EditBox ebPlanMedia;
+        protected EditBox ebLandPriceType;
+        protected EditBox ebCommonElement;
+        protected EditBox ebSubDivision;
+        protected EditBox ebPropertyNotes;
+
+        /// <summary>
+        /// Does nothing; the field values are filled by the page or parent control that hosts this
+        /// one.
+        /// </summary>
+        private void Page_Load(object sender, EventArgs e)
+        {}
+
+        protected override void OnInit(EventArgs e)
+        {
+            // The Load handler is attached before base.OnInit runs, so it is already in place when
+            // the page later raises Load for this control.
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        private void InitializeComponent()
+        {
+            Load += Page_Load;
+        }
+    }
+}
