@@ -3,7 +3,6 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web.Controls;
-using Welririx.Utility.Data;
 
 namespace ParcelApplet
 {

@@ -1,19 +1,6 @@
 using System;
-using Zenralio.ACA.Web.ApplicationUtil;
-using Zenralio.ACA.Web.Common;
-using Zenralio.ACA.Web.Util;
-using Welririx.ACA.BizProcessor.Main;
-using Welririx.LandProperty.WebProcessor;
-using Welririx.Setup;
-using Welririx.UI.DataProvider;
-using Welririx.UI.ViewSource;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.ThemeSupport;
-using Welririx.Util;
-using Welririx.WebActionMgr;
-using Welririx.WebService;
-using InfoExchange;
 
 namespace ParcelApplet
 {

@@ -9,8 +9,6 @@ namespace Welririx.Property
 	using Welririx.Common;
 	using Welririx.Core;
 	using Welririx.Core.Business;
-	using Welririx.Metadata;
-	using Welririx.Data;
 	using Welririx.UI.Web.Controls;
 
 

@@ -6,9 +6,7 @@ namespace Welririx.Property
 	using System.Reflection;
 	using Welririx.Core;
 	using Welririx.Core.Business;
-	using Welririx.Data;
 	using Welririx.UI.Web.Controls;
-	using Welririx.Metadata;
 	using Welririx.Search;
 	using Welririx.Common;
 

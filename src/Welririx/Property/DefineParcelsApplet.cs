@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.CommonApplets;
 using Welririx.Property;
 using Welririx.Resources;
 using Welririx.UI.Web;

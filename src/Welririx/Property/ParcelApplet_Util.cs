@@ -3,17 +3,11 @@ using System.Collections;
 using System.Reflection;
 using System.Xml.Serialization;
 
-using Welririx.UI.Applet;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
 using Welririx.Common;
-using Welririx.Common.Info;
-using Welririx.Common.Info.ParcelBase;
-using Welririx.Common.Xml;
 using Welririx.Core.Business;
-using Welririx.CAM;
 using Welririx.Property;
-using Welririx.Property.Tools;
 
 namespace Welririx.Property {
 	internal sealed class ParcelApplet_Util {
@@ -122,8 +116,8 @@ namespace Welririx.Property {
 		/// </summary>
 		public static Result FromGrid(Welririx.Core.Business.IComponent boMain, GridState gs, bool bUpdateDB) {
 			Result result = Result.Success;
-			ParcelAppletInfo.ParcelAppletErrorInfo ei;
-			ei = new ParcelAppletInfo.ParcelAppletErrorInfo();
+			ParcelAppletInfo ei;
+			ei = new ParcelAppletInfo();
 
 			if ((boMain != null) && (gs.Bind != null) && (gs.Bind.Length > 0)) {
 				// Drops the prefix up to the first dot, so "Parcel.ParcelChildren" becomes

@@ -1,7 +1,6 @@
 using System;
 using Welririx.Core;
 using Welririx.UI.Web;
-using Welririx.UI.Web.Search;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;

@@ -8,7 +8,6 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
-using Welririx.CommonApplets;
 using Welririx.Property;
 using Welririx.Resources;
 using Welririx.UI.Web;

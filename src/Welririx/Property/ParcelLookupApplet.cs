@@ -1,6 +1,5 @@
 using Welririx.Core;
 using Welririx.Core.Data;
-using Welririx.Core.SystemEnums;
 using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Events;

@@ -6,11 +6,9 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
-using Welririx.Core.SystemEnums;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Resources;
-using Welririx.Core.Logging.Interfaces;
 
 namespace Welririx.Property
 {

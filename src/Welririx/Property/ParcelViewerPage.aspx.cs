@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Applet;
-using Welririx.UI.Applet.Controller;
-using Welririx.Common.Info;
 using Welririx.Core;
 using PropLib = Welririx.Property;
 

@@ -1,20 +1,7 @@
 using System;
 using System.Resources;
-using Zenralio.ACA.Web.ApplicationUtil;
-using Zenralio.ACA.Web.Util;
-using Welririx.ACA.BizProcessor.LAP;
-using Welririx.LandProperty.WebProcessor;
-using Welririx.Setup;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.ViewSource;
-using Welririx.UI.Web.ThemeSupport;
-using Welririx.Util;
-using Welririx.WebActionMgr;
-using Welririx.WebService;
-using Welririx.WebService.LandProperty;
-using CommonWebService = Welririx.WebService;
-using Welririx.WebService.Queue;
 
 namespace Welririx.Property
 {

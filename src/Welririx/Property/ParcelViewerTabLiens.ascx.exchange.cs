@@ -1,8 +1,3 @@
-using Welririx.WebService.Common;
-using Welririx.WebService.LandProperty;
-using Welririx.WebService.Queue;
-using InfoExchange;
-
 namespace Welririx.Property {
     public struct DefineParcelsInfo {
         public string option;

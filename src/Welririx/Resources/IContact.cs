@@ -1,0 +1,11 @@
+using Welririx.Core;
+
+namespace Welririx.Resources
+{
+	public interface IContact
+	{
+		int ContactKey { get; set; }
+		Identity Identity { get; }
+		Result LoadByKey();
+	}
+}
