@@ -154,6 +154,37 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
+		public void ReferencesStoreTheirKeyAndLoadOnFirstUse()
+		{
+			Parcel parcel = NewParcel("REF-1");
+			Assert.True(parcel.Add().IsSuccess);
+			IParcelContactLink link = (IParcelContactLink)Activator.CreateInstance(typeof(Component).Assembly.GetType("Welririx.Property.ParcelContactLink"));
+			link.ParcelKey = parcel;
+			link.ContactKey.ContactKey = 101;
+			Assert.True(link.LoadByKey().IsNoDataFound);
+			Assert.True(link.SetProperty("OwnPercent", "50.5").IsSuccess);
+			Assert.True(link.Add().IsSuccess);
+
+			ParcelLien lien = new ParcelLien();
+			lien.Parcel.ParcelKey = parcel.ParcelKey;
+			lien.FilingType.Code = "TAX";
+			lien.FiledBy.EmployeeID = "E100";
+			Assert.True(lien.Add().IsSuccess);
+			lien.FilingType.Code = "MECH";
+			Assert.True(lien.Update().IsSuccess);
+
+			Parcel stored = new Parcel();
+			Assert.True(stored.LoadByPrimaryKey(parcel.ParcelKey).IsSuccess);
+			IParcelContactLink storedLink = stored.ParcelContactLinks[0];
+			Assert.Equal("Jones", storedLink.GetProperty("ContactKey.Identity.LastName"));
+			Assert.Equal(50.5, storedLink.GetProperty("OwnPercent"));
+			ParcelLien storedLien = (ParcelLien)stored.ParcelLiens.Single();
+			Assert.Equal("Mechanic's Lien", storedLien.GetProperty("FilingType.Description"));
+			Assert.Equal("Clerk", storedLien.FiledBy.LastName);
+			Assert.Equal("", storedLien.ResolvedBy.EmployeeID);
+		}
+
+		[Fact]
 		public void CloneCopiesTheNamedCollectionsAndCallsTheHandlers()
 		{
 			Parcel parent = NewParcel("PAR-1"), original = NewParcel("ORG-1");

@@ -196,14 +196,16 @@ namespace Welririx.Core.Business
 		}
 
 		/// <summary>
-		/// A column's value: a scalar property's value, or the key of the referenced component.
+		/// A column's value: a scalar property's value, or the key of the referenced component
+		/// (null when it has none).
 		/// </summary>
 		private object ColumnValue(PropertyInfo p)
 		{
 			if (ClassMap.IsScalar(p.PropertyType))
 				return p.GetValue(this, null);
 			Component c;
-			return m_Refs.TryGetValue(p.Name, out c) && c != null ? c.RefKeyValue : null;
+			object key = m_Refs.TryGetValue(p.Name, out c) && c != null ? c.RefKeyValue : null;
+			return IsEmptyValue(key) ? null : key;
 		}
 
 		/// <summary>

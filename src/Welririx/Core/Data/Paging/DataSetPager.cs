@@ -17,7 +17,6 @@ namespace Welririx.Core.Data.Paging
 		private const long m_BADSEARCH = 6002;
 
 		// The state of one compilation: the values of @p0, @p1, … and the joined tables.
-
 		private readonly List<object> m_Values = new List<object>();
 		private readonly Dictionary<string, string> m_Joins = new Dictionary<string, string>();
 		private int m_iAlias;
@@ -101,13 +100,13 @@ namespace Welririx.Core.Data.Paging
 				throw new ArgumentException(map.Type.Name + " has no property " + path[i] + ".");
 			if (map.Collections.Contains(p))
 			{
+				if (term == null)
+					throw new ArgumentException("A collection cannot be selected: " + string.Join(".", path));
 				Component coll = (Component)p.GetValue(Activator.CreateInstance(map.Type), null);
 				ClassMap child = ClassMap.Of(coll.ItemClass);
 				string a = "t" + ++m_iAlias;
 				List<string> inner = new List<string>();
 				string condition = Path(child, a, path, i + 1, inner, term);
-				if (term == null)
-					throw new ArgumentException("A collection cannot be selected: " + string.Join(".", path));
 				return "EXISTS (SELECT 1 FROM " + child.Table + " " + a + string.Concat(inner) + " WHERE " + a + "." + coll.BackRef + "="
 					+ alias + "." + map.Keys[0].Name + " AND " + condition + ")";
 			}
