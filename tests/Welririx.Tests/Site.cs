@@ -48,7 +48,8 @@ namespace Welririx.Tests
 		}
 
 		/// <summary>
-		/// The first column of the first row of a query on the site's database.
+		/// The first column of the first row of a statement on the site's database (values are
+		/// @p0, @p1, …).
 		/// </summary>
 		public object Scalar(string sql, params object[] values)
 		{
@@ -60,6 +61,14 @@ namespace Welririx.Tests
 					command.Parameters.AddWithValue("@p" + i, values[i]);
 				return command.ExecuteScalar();
 			}
+		}
+
+		/// <summary>
+		/// Stores a current parcel, version 1, and gives its key.
+		/// </summary>
+		public int AddParcel(string parcelId, string name = null, string expireDate = null)
+		{
+			return Convert.ToInt32(Scalar("INSERT INTO Parcel (ParcelID, Version, IsCurrent, ParcelName, ExpireDate) VALUES (@p0, 1, 1, @p1, @p2); SELECT last_insert_rowid()", parcelId, name, expireDate));
 		}
 
 		public void Dispose()
@@ -140,6 +149,14 @@ namespace Welririx.Tests
 			Match button = Regex.Match(Html, "id=\"(\\w*" + buttonId + ")\"[^>]*onclick=\"w_post\\('[^']*','([^']*)','([^']*)','([^']*)'\\)");
 			Assert.True(button.Success, "no button " + buttonId + " in " + Url);
 			return Post(button.Groups[1].Value, button.Groups[2].Value, button.Groups[3].Value, button.Groups[4].Value, changes);
+		}
+
+		/// <summary>
+		/// The change that selects rows (by position) of a grid, for Post and Click.
+		/// </summary>
+		public string[] Select(string gridId, params int[] rows)
+		{
+			return new string[] { Id(gridId) + "$sel", string.Join("\n", rows) };
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ CREATE TABLE Parcel (
 	UNIQUE (ParcelID, Version));
 
 CREATE TABLE Address (
-	AddressKey INTEGER PRIMARY KEY AUTOINCREMENT, StreetNumber INTEGER, StreetNumberHigh INTEGER, StreetDirection TEXT, StreetName TEXT,
+	AddressKey INTEGER PRIMARY KEY AUTOINCREMENT, StreetNumber TEXT, StreetNumberHigh TEXT, StreetDirection TEXT, StreetName TEXT,
 	StreetType TEXT, City TEXT, State TEXT, Zip TEXT);
 
 CREATE TABLE AddressParcelLink (Address INTEGER NOT NULL, Parcel INTEGER NOT NULL, PRIMARY KEY (Address, Parcel));

@@ -20,11 +20,11 @@ INSERT INTO ComponentCode (Kind, Code, Description) VALUES
 	('PropertyType', 'HOUSE', 'House'), ('PropertyType', 'FARM', 'Farm'), ('PropertyType', 'STORE', 'Store');
 
 INSERT INTO Address (StreetNumber, StreetNumberHigh, StreetDirection, StreetName, StreetType, City, State, Zip) VALUES
-	(12, 0, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
-	(14, 0, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
-	(30, 0, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
-	(205, 0, 'E', 'Oak', 'Ave', 'Springfield', 'IL', '62702'),
-	(211, 0, 'E', 'Oak', 'Ave', 'Springfield', 'IL', '62702');
+	('12', NULL, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
+	('14', NULL, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
+	('30', NULL, 'N', 'Main', 'St', 'Springfield', 'IL', '62701'),
+	('205', NULL, 'E', 'Oak', 'Ave', 'Springfield', 'IL', '62702'),
+	('211', NULL, 'E', 'Oak', 'Ave', 'Springfield', 'IL', '62702');
 
 INSERT INTO Identity (LastName, FirstName) VALUES ('Smith', 'Anna'), ('Jones', 'Robert'), ('Garcia', 'Maria');
 

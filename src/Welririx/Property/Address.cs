@@ -15,8 +15,8 @@ namespace Welririx.Property
 		#region Columns
 		[Key]
 		public int AddressKey { get; set; }
-		public int StreetNumber { get; set; }
-		public int StreetNumberHigh { get; set; }
+		public string StreetNumber { get; set; }
+		public string StreetNumberHigh { get; set; }
 		public string StreetDirection { get; set; }
 		public string StreetName { get; set; }
 		public string StreetType { get; set; }
