@@ -212,6 +212,34 @@ namespace Welririx.Tests
 			Assert.Single(handled);
 		}
 
+		/// <summary>
+		/// A hierarchy row naming the parcel itself is refused: as a parent with a warning, as a
+		/// child with an error; nothing is stored either way.
+		/// </summary>
+		[Fact]
+		public void HierarchyRowPointingAtItsOwnParcelIsRefused()
+		{
+			Parcel parcel = NewParcel("LOOP-1");
+			Assert.True(parcel.Add().IsSuccess);
+			Result parent = ParcelApplet_Util.FromGrid(parcel, HierarchyRow("Parcel.ParcelParents", "ParentParcel.ParcelID", "LOOP-1"), true);
+			Result child = ParcelApplet_Util.FromGrid(parcel, HierarchyRow("Parcel.ParcelChildren", "ChildParcel.ParcelID", "LOOP-1"), true);
+
+			Assert.Equal(ResultSeverity.Warning, parent.Severity);
+			Assert.True(child.HasFailed);
+			Assert.Equal(999L, child.Code);
+			DataTable rows;
+			DataProvider.Current.Query("SELECT * FROM ParcelHierarchy", new object[0], out rows);
+			Assert.Equal(0, rows.Rows.Count);
+		}
+
+		private static Welririx.UI.Web.Controls.GridState HierarchyRow(string bind, string columnBind, string parcelId)
+		{
+			Welririx.UI.Web.Controls.GridState state = new Welririx.UI.Web.Controls.GridState { Bind = bind, Columns = new Welririx.UI.Web.Controls.GridState.GridColumnCollection() };
+			state.Columns.Add(new Welririx.UI.Web.Controls.GridColumn { ID = "gc_b_Parcel", Bind = columnBind });
+			state.AddedRows.Add(state.NewRow(null, column => parcelId));
+			return state;
+		}
+
 		[Fact]
 		public void SearchThroughACollectionWithLikeAndTheExpiryNest()
 		{

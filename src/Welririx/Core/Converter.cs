@@ -33,26 +33,6 @@ namespace Welririx.Core
 					return false;
 			}
 		}
-
-		/// <summary>
-		/// A value, often text from a form field, as the given type; empty text gives the type's
-		/// default (0, DateTime.MinValue, false).
-		/// </summary>
-		public static object ChangeType(object value, Type type)
-		{
-			if (value != null && type.IsInstanceOfType(value))
-				return value;
-			string text = value == null || value is DBNull ? "" : value.ToString().Trim();
-			if (type == typeof(string))
-				return value == null ? null : text;
-			if (text.Length == 0)
-				return type.IsValueType ? Activator.CreateInstance(type) : null;
-			if (type == typeof(bool))
-				return StringToBoolean(text);
-			if (type.IsEnum)
-				return Enum.Parse(type, text);
-			return System.Convert.ChangeType(text, type);
-		}
 	}
 
 	/// <summary>

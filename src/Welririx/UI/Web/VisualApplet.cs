@@ -257,7 +257,7 @@ namespace Welririx.UI.Web
 
 		public T GetControlValContaining<T>(string id)
 		{
-			return (T)Converter.ChangeType(GetControlValueContaining(id), typeof(T));
+			return (T)Component.ToType(GetControlValueContaining(id), typeof(T));
 		}
 
 		public Result SetControlValue(string id, object value)
@@ -563,7 +563,7 @@ namespace Welririx.UI.Web
 						{
 							fits = values[i] is string && wanted.IsValueType;
 							if (fits)
-								converted[i] = Converter.ChangeType(values[i], wanted);
+								converted[i] = Component.ToType(values[i], wanted);
 						}
 					}
 					if (fits)

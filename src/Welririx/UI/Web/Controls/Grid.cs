@@ -207,9 +207,7 @@ namespace Welririx.UI.Web.Controls
 			{
 				if (type.IsGenericType)
 				{
-					Type element = type.GetGenericArguments()[0];
-					if (element.IsInterface)
-						element = element.Assembly.GetType(element.Namespace + "." + element.Name.Substring(1));
+					Type element = Component.ClassOf(type.GetGenericArguments()[0]);
 					return element == null ? null : Activator.CreateInstance(element);
 				}
 			}

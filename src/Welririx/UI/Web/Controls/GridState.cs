@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using Welririx.Core;
+using Welririx.Core.Business;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -128,7 +129,7 @@ namespace Welririx.UI.Web.Controls
 			foreach (GridColumn column in Columns)
 			{
 				Type type = (Type)Types[column.ID];
-				row.Cells.Add(new GridCell(column, type == null ? value(column) : Converter.ChangeType(value(column), type)));
+				row.Cells.Add(new GridCell(column, type == null ? value(column) : Component.ToType(value(column), type)));
 			}
 			return row;
 		}
