@@ -35,8 +35,9 @@ namespace Welririx.Property
 
 		#region Methods
 		/// <summary>
-		/// Adds to where a condition on bindPath + "." + field for each filled field (Like or
-		/// Equal), and to select, when given, the address key. orWhere and keysOnly are not used.
+		/// Adds to where a condition on bindPath + "." + field for each filled field (Like, where "?"
+		/// matches one character, or Equal), and to select, when given, the address key. orWhere and
+		/// keysOnly are not used.
 		/// </summary>
 		public Result GetSearchParams(string module, string bindPath, DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection orWhere, bool like, bool keysOnly)
 		{
@@ -44,7 +45,7 @@ namespace Welririx.Property
 			{
 				object value = GetProperty(field);
 				if (!IsEmptyValue(value))
-					where.Add(new IDOperativeByCommonID(module, bindPath + "." + field, like ? ComparisonOperator.Like : ComparisonOperator.Equal, value));
+					where.Add(new IDOperativeByCommonID(module, bindPath + "." + field, like ? ComparisonOperator.Like : ComparisonOperator.Equal, like ? ((string)value).Replace("?", "_") : value));
 			}
 			if (select != null)
 				select.Add(new IDOperativeByCommonID(module, bindPath + ".AddressKey"));

@@ -189,7 +189,7 @@ namespace Welririx.Property
 					DBOperativeCollection oExpired = new DBOperativeCollection();
 					oExpired.Add(new IDOperativeByCommonID("Property", "Parcel.ExpireDate", ComparisonOperator.IsNull, "null"));
 					oExpired.Add(new IDOperativeByCommonID("Property", "Parcel.ExpireDate", ComparisonOperator.GreaterThanEquals, ServerApplication.GetDateNow()));
-					oWhere.Add(new IDOpNestCollection(oExpired, Concatinator.And, Concatinator.None));
+					oWhere.Add(new IDOpNestCollection(oExpired, Concatinator.Or, Concatinator.None));
 				}
 			}
 			// The key column is only added when keys alone are requested. IsCurrent and Version
