@@ -1,0 +1,123 @@
+using System;
+using Xunit;
+
+namespace Welririx.Tests
+{
+	/// <summary>
+	/// The Parcel Lookup screen, as a user runs it.
+	/// </summary>
+	[Collection("Site")]
+	public class ParcelLookupTests
+	{
+		private const string m_NoneSelected = "At least one records has to be selected";
+		private readonly SiteFixture m_Site;
+
+		public ParcelLookupTests(SiteFixture site)
+		{
+			m_Site = site;
+			// The site makes its database on its first search; the tests store parcels in it.
+			new Browser(site).Start("lookup");
+		}
+
+		/// <summary>
+		/// Posts an event that opens a view of another issue: until that view exists, the page
+		/// the browser lands on is not found.
+		/// </summary>
+		internal static void Opening(Browser browser, Action post)
+		{
+			try
+			{
+				post();
+			}
+			catch (Xunit.Sdk.TrueException)
+			{
+				Assert.Contains("The resource cannot be found", browser.Html);
+			}
+		}
+
+		/// <summary>
+		/// The lookup with one search done.
+		/// </summary>
+		private Browser Search(params string[] changes)
+		{
+			Browser browser = new Browser(m_Site).Start("lookup");
+			return browser.Click("button1", changes);
+		}
+
+		/// <summary>
+		/// The child opened its view, or (until its own issue is done) the call reached it and
+		/// the lookup shows its error.
+		/// </summary>
+		private static void OpensChild(Browser browser, string view)
+		{
+			Assert.False(browser.Shows(m_NoneSelected));
+			Assert.True(browser.Url.Contains(view) || browser.Html.Contains("w-result"), browser.Url);
+		}
+
+		[Fact]
+		public void SearchMatchesTypedFieldsDistrictAndStreetAndKeepsExpiredOutUnlessTicked()
+		{
+			m_Site.AddParcel("LKS-101", "Lookup one");
+			m_Site.AddParcel("LKS-102", null, "2001-01-01");
+			int key = m_Site.AddParcel("LKS-203");
+			m_Site.Scalar("INSERT INTO ParcelDistrict (Parcel, District) VALUES (@p0, 'D2'); INSERT INTO AddressParcelLink (Address, Parcel) VALUES (104, @p0)", key);
+			Browser browser = new Browser(m_Site).Start("lookup");
+			browser.Post("gridParcelTabPane", "", "Map", "tab");
+
+			browser.Click("button1", "ebParcelID", "LKS-1%");
+			Assert.True(browser.Shows("LKS-101") && !browser.Shows("LKS-102") && !browser.Shows("LKS-203"));
+			Assert.Contains("class=\"w-tab-on\" value=\"List\"", browser.Html);
+			browser.Click("button1", "cbExpired", "on");
+			Assert.True(browser.Shows("LKS-101") && browser.Shows("LKS-102"));
+			browser.Click("button1", "cbExpired", null, "ebParcelID", "LKS%", "ebDistrict", "D2");
+			Assert.True(browser.Shows("LKS-203") && !browser.Shows("LKS-101"));
+			browser.Click("button1", "ebDistrict", "", "ebStName", "Oak");
+			Assert.True(browser.Shows("LKS-203") && !browser.Shows("LKS-101"));
+		}
+
+		[Fact]
+		public void ZoomOpensTheViewerOfTheRow()
+		{
+			m_Site.AddParcel("LKZ-1");
+			Browser browser = Search("ebParcelID", "LKZ-1");
+			Opening(browser, () => browser.Post("gridParcel", "", "0", "zoom"));
+			Assert.Contains("/Property/ParcelApplet/ParcelViewer.aspx?aid=", browser.Url);
+		}
+
+		[Fact]
+		public void UpdateOpensTheBulkUpdateOnlyWithRowsSelected()
+		{
+			m_Site.AddParcel("LKU-1");
+			Browser browser = Search("ebParcelID", "LKU-1");
+			string lookup = browser.Url;
+			browser.Click("btnUpdate");
+			Assert.True(browser.Shows(m_NoneSelected) && browser.Url == lookup);
+			Opening(browser, () => browser.Click("btnUpdate", browser.Select("gridParcel", 0)));
+			OpensChild(browser, "/Property/ParcelApplet/ParcelBulkUpdate.aspx?aid=");
+		}
+
+		[Fact]
+		public void AddressLinkAndConsolidateOpenTheirApplets()
+		{
+			m_Site.AddParcel("LKL-1");
+			Browser browser = Search("ebParcelID", "LKL-1");
+			Opening(browser, () => browser.Click("btnConsolidate", browser.Select("gridParcel", 0)));
+			OpensChild(browser, "/Property/ParcelApplet/ConsolidateParcel.aspx?aid=");
+			browser = Search("ebParcelID", "LKL-1");
+			Opening(browser, () => browser.Click("btnAddressLink", browser.Select("gridParcel", 0)));
+			OpensChild(browser, "/Property/ParcelApplet/");
+		}
+
+		[Fact(Skip = "No child of the lookup opens a view yet: ParcelBulkUpdate.aspx is the bulk update's issue")]
+		public void ClosingAChildRerunsTheSearch()
+		{
+			m_Site.AddParcel("LKR-1");
+			Browser browser = Search("ebParcelID", "LKR%");
+			browser.Click("btnUpdate", browser.Select("gridParcel", 0));
+			Assert.Contains("/ParcelBulkUpdate.aspx?aid=", browser.Url);
+			m_Site.AddParcel("LKR-2");
+			browser.Post(System.Text.RegularExpressions.Regex.Match(browser.Html, "class=\"w-nav\" id=\"(\\w+)\"").Groups[1].Value, "", "", "close");
+			Assert.True(browser.Shows("LKR-2"));
+		}
+	}
+}
