@@ -14,8 +14,6 @@ namespace Welririx.Tests
 		public ParcelBrowserTests(SiteFixture site)
 		{
 			m_Site = site;
-			// The site makes its database on its first search; the tests store parcels in it.
-			new Browser(site).Start("lookup");
 		}
 
 		/// <summary>

@@ -15,8 +15,6 @@ namespace Welririx.Tests
 		public ParcelLookupTests(SiteFixture site)
 		{
 			m_Site = site;
-			// The site makes its database on its first search; the tests store parcels in it.
-			new Browser(site).Start("lookup");
 		}
 
 		/// <summary>
