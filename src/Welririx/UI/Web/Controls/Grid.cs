@@ -164,7 +164,7 @@ namespace Welririx.UI.Web.Controls
 			if (state.Columns.Count == 0 && state.Data != null && m_Items == null && Bind == null)
 			{
 				foreach (DataColumn column in state.Data.Columns)
-					state.Columns.Add(new GridColumn { ID = column.ColumnName, Bind = column.ColumnName, HeaderText = column.ColumnName, ReadOnly = true });
+					state.Columns.Add(new GridColumn { ID = column.ColumnName, Bind = column.ColumnName, HeaderText = column.ColumnName.Substring(column.ColumnName.IndexOf('.') + 1), ReadOnly = true });
 			}
 			object prototype = Prototype(source);
 			foreach (GridColumn column in state.Columns)
