@@ -78,8 +78,8 @@ namespace Welririx.Property
     {
       Result res = Result.Success;
       IParcelContactLink link = (IParcelContactLink)CompList.GetByID("ParcelContactLink");
-      // A contact key of 1 is treated as no contact chosen, and the window stays open.
-      if (link.ContactKey.ContactKey == 1)
+      // A contact key of 1 or less is treated as no contact chosen, and the window stays open.
+      if (link.ContactKey.ContactKey <= 1)
       {
         res = OpenMessageBox("No Contact Selected.");
       }
