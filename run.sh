@@ -16,6 +16,6 @@ nginx -c "$RUN/nginx.conf" &
 NGINX=$!
 trap 'kill $FCGI $NGINX 2>/dev/null' EXIT
 trap 'exit 0' INT TERM
-for i in $(seq 60); do (echo > /dev/tcp/127.0.0.1/$PORT) 2>/dev/null && break; sleep 1; done
+for i in $(seq 60); do (echo > /dev/tcp/127.0.0.1/$PORT && echo > /dev/tcp/127.0.0.1/$FCGI_PORT) 2>/dev/null && break; sleep 1; done
 echo "Parcels: http://127.0.0.1:$PORT/Default.aspx"
 wait

@@ -157,11 +157,14 @@ namespace Welririx.Property {
 									}
 							}
 							// Only a fully successful bind and link reaches the database, and the
-							// grid is refreshed only when nothing failed.
+							// grid is refreshed only when nothing failed; a refused row is taken
+							// back out of the collection.
 							if (result.IsSuccess && bUpdateDB)
 								result += AddTransaction(boMain, item);
 							if (result.IsSuccess)
 								gs.Refresh(true);
+							else
+								col2.Remove(item);
 						}
 					}
 					else

@@ -635,6 +635,9 @@ namespace Welririx.Property
 							if(result.IsSuccess)
 							{
 								result += objParcel.DeleteParcelImperviousArea();
+								// Reloaded as after an add or edit, so the grid and the next
+								// uniqueness check no longer see the deleted entry.
+								result += ((IParcel)CompList.GetByID(Info.Bind_Parcel)).ParcelImperviousAreas.Load();
 							}
 							else
 							{

@@ -100,13 +100,13 @@ namespace Welririx.UI.Web.Controls
 
 		/// <summary>
 		/// Drops the last event's change and the new-row editor; the rows are read again from the
-		/// grid's source when it renders.
+		/// grid's source when it renders. A rule may still be going through the dropped rows.
 		/// </summary>
 		public Result Refresh(bool b)
 		{
-			m_AddedRows.Clear();
-			m_UpdatedRows.Clear();
-			m_alDeletedKeys.Clear();
+			m_AddedRows = new GridRowCollection();
+			m_UpdatedRows = new GridRowCollection();
+			m_alDeletedKeys = new ArrayList();
 			Editor.Clear();
 			return Result.Success;
 		}
