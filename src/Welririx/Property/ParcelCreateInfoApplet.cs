@@ -414,6 +414,7 @@ namespace Welririx.Property
                 IParcel parcel = (IParcel)CompList.GetByID(Info.Bind_Parcel);
                 if (parcel != null)
                 {
+                    contactLink.ParcelKey = parcel;
                     foreach (IParcelContactLink link in parcel.ParcelContactLinks)
                     {
                         // A contact counts as a duplicate only when parcel, contact and ownership

@@ -5,7 +5,7 @@
 	<w:GridColumn id="alvtFilingType" Bind="FilingType.Code" HeaderText="Type" runat="server"/>
 	<w:GridColumn id="alvtFilingStatus" Bind="FilingStatus.Code" HeaderText="Status" runat="server"/>
 	<w:GridColumn id="alvtFiledLocation" Bind="FiledLocation" HeaderText="Filed at" runat="server"/>
-	<w:GridColumn id="alvtFiledBy" Bind="FiledBy.EmployeeID" HeaderText="Filed by" runat="server"/>
+	<w:GridColumn id="alvtFiledBy" Bind="FiledBy.EmployeeID" HeaderText="Filed by" Lookup="EmployeePopupSearch" runat="server"/>
 	<w:GridColumn id="alvtFiledDTTM" Bind="FiledDateTime" HeaderText="Filed on" runat="server"/>
 	<w:GridColumn id="alvtAmount" Bind="Amount" HeaderText="Amount" runat="server"/>
 	<w:GridColumn id="alvtGrantee" Bind="Grantee" HeaderText="Grantee" runat="server"/>

@@ -97,11 +97,12 @@ namespace Welririx.Core.Business
 		}
 
 		/// <summary>
-		/// Finds the item whose primary key reads as key (text or number alike).
+		/// Finds the item whose primary key reads as key (text or number alike), or the item that
+		/// is the key (a grid keys a row not saved yet by its item).
 		/// </summary>
 		public Result FindByKey(object key, out IComponent item)
 		{
-			item = Items.Find(i => Convert.ToString(i.PrimaryKey) == Convert.ToString(key));
+			item = Items.Find(i => i == key || Convert.ToString(i.PrimaryKey) == Convert.ToString(key));
 			return item == null ? Result.NoDataFound : Result.Success;
 		}
 

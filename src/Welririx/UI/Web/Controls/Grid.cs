@@ -11,7 +11,8 @@ namespace Welririx.UI.Web.Controls
 	/// <summary>
 	/// A column of a grid: the property path (Bind) of its cells, relative to a row's component
 	/// or a search result's column name. Lookup names the rule of the new-row cell's button,
-	/// raised with the source "grid!column".
+	/// raised with the source "grid!column"; the button shows only when the applet has that rule
+	/// (a view shared by two applets may name a rule of one of them).
 	/// </summary>
 	public class GridColumn : Control
 	{
@@ -180,6 +181,9 @@ namespace Welririx.UI.Web.Controls
 					key = Convert.ToInt32(key);
 				if (KeyType == "String")
 					key = Convert.ToString(key);
+				// A row not saved yet has no key of its own; its component tells it apart.
+				if (comp != null && Component.IsEmptyValue(key))
+					key = comp;
 				state.Rows.Add(state.NewRow(key, delegate(GridColumn column)
 				{
 					if (column.Bind == null)
@@ -281,7 +285,8 @@ namespace Welririx.UI.Web.Controls
 					if (!column.Visible)
 						continue;
 					writer.Write("<td><input type=\"text\" name=\"{0}$new${1}\" value=\"{2}\"{3}/>", PostName, column.ID, Encode(Format(state.Editor[column.ID])), column.ReadOnly ? " readonly=\"readonly\"" : "");
-					if (column.Lookup != null)
+					object[] none = new object[0];
+					if (column.Lookup != null && VisualApplet.FindMethod(Applet.GetType(), column.Lookup, ref none) != null)
 						writer.Write("<input type=\"button\" value=\"...\" onclick=\"w_post('{0}!{1}','{2}','','lookup')\"/>", ClientID, column.ID, column.Lookup);
 					writer.Write("</td>");
 				}
