@@ -164,11 +164,16 @@ namespace Welririx.Core.Business
 		}
 
 		/// <summary>
-		/// The setter of a property that holds another component.
+		/// The setter of a property that holds another component. The component is taken as it is
+		/// (such as a parcel not saved yet under the marker key 1): it is loaded by its key only
+		/// once that key changes.
 		/// </summary>
 		protected internal void SetRef(object value, [CallerMemberName] string name = null)
 		{
-			m_Refs[name] = (Component)value;
+			Component c = (Component)value;
+			if (c != null)
+				c.m_oTriedKey = c.RefKeyValue;
+			m_Refs[name] = c;
 		}
 
 		/// <summary>
