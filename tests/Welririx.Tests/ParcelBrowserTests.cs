@@ -65,12 +65,14 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
-		public void OpenShowsTheParcelInTheViewer()
+		public void OpenShowsTheParcelInTheViewerAndReturnsToItReloaded()
 		{
-			m_Site.AddParcel("BRO-1");
-			Browser browser = Show("BRO-1");
-			ParcelLookupTests.Opening(browser, () => browser.Click("btnOpen"));
-			Assert.Contains("/Property/ParcelApplet/ParcelViewer.aspx?aid=", browser.Url);
+			m_Site.AddParcel("BRO-1", "Bro one");
+			Browser browser = Show("BRO-1").Click("btnOpen");
+			Assert.Equal("BRO-1", browser.Value("ebParcelID"));
+			m_Site.Scalar("UPDATE Parcel SET ParcelName = 'Bro changed' WHERE ParcelID = 'BRO-1'");
+			browser.Post("NavigationBar1", "", "", "close");
+			Assert.Equal("Bro changed", browser.Value(m_DetailName));
 		}
 
 		[Fact]

@@ -78,8 +78,9 @@ namespace Welririx.Tests
 		{
 			m_Site.AddParcel("LKZ-1");
 			Browser browser = Search("ebParcelID", "LKZ-1");
-			Opening(browser, () => browser.Post("gridParcel", "", "0", "zoom"));
+			browser.Post("gridParcel", "", "0", "zoom");
 			Assert.Contains("/Property/ParcelApplet/ParcelViewer.aspx?aid=", browser.Url);
+			Assert.Equal("LKZ-1", browser.Value("ebParcelID"));
 		}
 
 		[Fact]
