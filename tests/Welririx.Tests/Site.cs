@@ -191,7 +191,7 @@ namespace Welririx.Tests
 		private Dictionary<string, string> Form()
 		{
 			Dictionary<string, string> form = new Dictionary<string, string>();
-			foreach (Match tag in Regex.Matches(Html, "<(input|select)\\b[^>]*>(.*?</select>)?", RegexOptions.Singleline))
+			foreach (Match tag in Regex.Matches(Html, "<input\\b[^>]*>|<select\\b.*?</select>", RegexOptions.Singleline))
 			{
 				Dictionary<string, string> a = new Dictionary<string, string>();
 				foreach (Match attribute in Regex.Matches(Regex.Match(tag.Value, "<[^>]*>").Value, "(\\w+)=\"([^\"]*)\""))
@@ -200,7 +200,7 @@ namespace Welririx.Tests
 				a.TryGetValue("type", out type);
 				if (!a.TryGetValue("name", out name) || type == "button" || a.ContainsKey("disabled") || (type == "checkbox" || type == "radio") && !a.ContainsKey("checked"))
 					continue;
-				if (tag.Groups[1].Value == "select")
+				if (tag.Value.StartsWith("<select"))
 				{
 					Match selected = Regex.Match(tag.Value, "<option value=\"([^\"]*)\" selected");
 					value = selected.Success ? selected.Groups[1].Value : Regex.Match(tag.Value, "<option value=\"([^\"]*)\"").Groups[1].Value;
