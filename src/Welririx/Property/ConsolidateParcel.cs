@@ -498,7 +498,7 @@ namespace Welririx.Property
 		}
 	
 		//-------------------------------------------------------------------------
-		private static void CopyCollectionItems(IComponentCollection collection, IComponent parent, IComponentCollection childCollection, bool excludeDuplicates, List<object> alreadyAdded)
+		private static void CopyCollectionItems(IComponentCollection collection, IComponent parent, IComponentCollection childCollection, bool excludeDuplicates, List<object> alreadyAdded, string childPKBind = null)
 		{
 			foreach (IComponent item in collection)
 			{
@@ -509,7 +509,7 @@ namespace Welririx.Property
 					continue;
 				}
 
-				object pk = item.PrimaryKey;
+				object pk = childPKBind == null ? item.PrimaryKey : item.GetProperty(childPKBind);
 
 				if (excludeDuplicates && ContainItem(alreadyAdded, pk))
 				{
@@ -553,7 +553,7 @@ namespace Welririx.Property
 			foreach (IParcel parent in parentList)
 			{
 				IComponentCollection collection = parent.GetProperty(parcelBind) as IComponentCollection;
-				CopyCollectionItems(collection, parcel, null, excludeDuplicates, list);
+				CopyCollectionItems(collection, parcel, null, excludeDuplicates, list, childPKBind);
 			}
 		}
 

@@ -98,6 +98,17 @@ namespace Welririx.Property
 			return LoadWhere("ParcelID=@p0 AND Version=@p1", ParcelID, Version);
 		}
 
+		/// <summary>
+		/// A parcel added without a version is its version 1, so that a ParcelID already stored
+		/// is refused as a duplicate (6011).
+		/// </summary>
+		public override Result Add()
+		{
+			if (Version == 0)
+				Version = 1;
+			return base.Add();
+		}
+
 		public Result UpdateTransaction()
 		{
 			return InTransaction(Update);

@@ -617,12 +617,13 @@ namespace Welririx.UI.Web
 		}
 
 		/// <summary>
-		/// InitialLoad on the view's first display, then the callbacks of children that closed.
+		/// InitialLoad on the view's first display (not while the page of the view it leaves
+		/// runs), then the callbacks of children that closed.
 		/// </summary>
 		internal Result Show()
 		{
 			Result result = Result.Success;
-			if (m_sShownView != m_sView)
+			if (m_sShownView != m_sView && ViewUrl == m_Page.Request.Path + "?aid=" + m_Page.Request.QueryString["aid"])
 			{
 				m_sShownView = m_sView;
 				result += InitialLoad();
