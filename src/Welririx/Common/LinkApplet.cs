@@ -102,12 +102,7 @@ namespace Welririx.Common
 		/// </summary>
 		public Result Link()
 		{
-			Result result = CreateLink(((GridState)GetControlValContaining("leftGrid")).GetSelectedList().Keys, ((GridState)GetControlValContaining("rightGrid")).GetSelectedList().Keys);
-			if (result.IsSuccess)
-			{
-				result += Page.AddCommand(new CmdUpdateRecordSuccess());
-			}
-			return result;
+			return CreateLink(((GridState)GetControlValContaining("leftGrid")).GetSelectedList().Keys, ((GridState)GetControlValContaining("rightGrid")).GetSelectedList().Keys);
 		}
 		#endregion
 
