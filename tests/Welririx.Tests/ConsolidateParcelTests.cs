@@ -38,13 +38,11 @@ namespace Welririx.Tests
 		}
 
 		/// <summary>
-		/// Clicks a button with every parent and the given children selected and the action. The
-		/// Browser reads no field of a form that stands before a select (ddAction here), so the
-		/// grids' own fields go with the changes.
+		/// Clicks a button with every parent and the given children selected and the action.
 		/// </summary>
 		private static void Click(Browser browser, string button, string action, params int[] children)
 		{
-			List<string> changes = new List<string> { "leftGrid$p", "1", "rightGrid$p", "1", "ddAction", action };
+			List<string> changes = new List<string> { "ddAction", action };
 			changes.AddRange(browser.Select("leftGrid", 0, 1));
 			changes.AddRange(browser.Select("rightGrid", children));
 			browser.Click(button, changes.ToArray());
