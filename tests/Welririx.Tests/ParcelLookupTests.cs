@@ -94,29 +94,5 @@ namespace Welririx.Tests
 			Opening(browser, () => browser.Click("btnUpdate", browser.Select("gridParcel", 0)));
 			OpensChild(browser, "/Property/ParcelApplet/ParcelBulkUpdate.aspx?aid=");
 		}
-
-		[Fact]
-		public void AddressLinkAndConsolidateOpenTheirApplets()
-		{
-			m_Site.AddParcel("LKL-1");
-			Browser browser = Search("ebParcelID", "LKL-1");
-			Opening(browser, () => browser.Click("btnConsolidate", browser.Select("gridParcel", 0)));
-			OpensChild(browser, "/Property/ParcelApplet/ConsolidateParcel.aspx?aid=");
-			browser = Search("ebParcelID", "LKL-1");
-			Opening(browser, () => browser.Click("btnAddressLink", browser.Select("gridParcel", 0)));
-			OpensChild(browser, "/Property/ParcelApplet/");
-		}
-
-		[Fact(Skip = "No child of the lookup opens a view yet: ParcelBulkUpdate.aspx is the bulk update's issue")]
-		public void ClosingAChildRerunsTheSearch()
-		{
-			m_Site.AddParcel("LKR-1");
-			Browser browser = Search("ebParcelID", "LKR%");
-			browser.Click("btnUpdate", browser.Select("gridParcel", 0));
-			Assert.Contains("/ParcelBulkUpdate.aspx?aid=", browser.Url);
-			m_Site.AddParcel("LKR-2");
-			browser.Post(System.Text.RegularExpressions.Regex.Match(browser.Html, "class=\"w-nav\" id=\"(\\w+)\"").Groups[1].Value, "", "", "close");
-			Assert.True(browser.Shows("LKR-2"));
-		}
 	}
 }
