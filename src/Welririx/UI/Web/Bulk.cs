@@ -49,7 +49,7 @@ namespace Welririx.UI.Web
 		/// Copies the named binds of source to each target. A bind through a reference
 		/// ("Zoning.Code", "Address.StreetName") points the target at the source's referenced
 		/// component; one through a reference to its business id ("ParentParcel.ParcelID") loads
-		/// that component by the id first.
+		/// that component anew by the id first (an unknown id leaves it empty).
 		/// </summary>
 		public static void CopyChanges(IComponent source, IComponent[] targets, IList<string> binds)
 		{
@@ -60,7 +60,12 @@ namespace Welririx.UI.Web
 				PropertyInfo p = from.Map.Find(parts[0]);
 				Component reference = p == null || ClassMap.IsScalar(p.PropertyType) ? null : (Component)source.GetProperty(parts[0]);
 				if (reference != null && parts.Length > 1 && parts[1] == reference.GetType().Name + "ID")
+				{
+					object id = reference.GetProperty(parts[1]);
+					reference.SetDefaultValues();
+					reference.SetProperty(parts[1], id);
 					reference.LoadByID();
+				}
 				foreach (IComponent target in targets)
 				{
 					if (reference != null)

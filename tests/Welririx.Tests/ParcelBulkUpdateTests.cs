@@ -1,0 +1,130 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Welririx.Tests
+{
+	/// <summary>
+	/// The bulk update screen, opened from the parcel lookup with three selected parcels.
+	/// </summary>
+	[Collection("Site")]
+	public class ParcelBulkUpdateTests
+	{
+		private readonly SiteFixture m_Site;
+
+		public ParcelBulkUpdateTests(SiteFixture site)
+		{
+			m_Site = site;
+		}
+
+		/// <summary>
+		/// Stores the parcels prefix-1 to prefix-3 (once the lookup has made the database), finds
+		/// them in the lookup, selects them and clicks Update.
+		/// </summary>
+		private Browser Open(string prefix, out int[] keys)
+		{
+			Browser browser = new Browser(m_Site).Start("lookup");
+			keys = new int[3];
+			for (int i = 0; i < 3; i++)
+				keys[i] = m_Site.AddParcel(prefix + "-" + (i + 1), "Name " + (i + 1));
+			browser.Click("button1", "ebParcelID", prefix + "-%");
+			return browser.Click("btnUpdate", browser.Select("gridParcel", 0, 1, 2));
+		}
+
+		private static Browser Act(Browser browser, string actionList, string action)
+		{
+			return browser.Post(actionList, "ChangeActionRule", "", "rule", actionList, action);
+		}
+
+		/// <summary>
+		/// A column of the three parcels' rows of a table, in parcel order, joined by spaces.
+		/// </summary>
+		private string Column(string table, string column, int[] keys, string parcel = "Parcel")
+		{
+			return Convert.ToString(m_Site.Scalar("SELECT group_concat(v, ' ') FROM (SELECT " + column + " AS v FROM " + table + " WHERE " + parcel + " IN (@p0, @p1, @p2) ORDER BY " + parcel + ", v)", keys[0], keys[1], keys[2]));
+		}
+
+		/// <summary>
+		/// Picks, in the address popup opened from box, the address with that street number.
+		/// </summary>
+		private static void PickAddress(Browser browser, string box, string number)
+		{
+			browser.Post(box, "OnClickPopupAddress");
+			browser.Click("btnSearch", "ebStNum", number);
+			browser.Click("btnSelect", browser.Select("gridAddress", 0));
+		}
+
+		/// <summary>
+		/// The text a box shows; Browser.Value misses the boxes that stand before a list box, as
+		/// its form reading runs from an input to the next "&lt;/select&gt;".
+		/// </summary>
+		private static string Box(Browser browser, string id)
+		{
+			Match box = Regex.Match(browser.Html, "id=\"\\w*_" + id + "\" name=\"[^\"]*\" value=\"([^\"]*)\"");
+			return box.Success ? WebUtility.HtmlDecode(box.Groups[1].Value) : null;
+		}
+
+		[Fact]
+		public void InfoFieldsTypedGoToEverySelectedParcel()
+		{
+			int[] keys;
+			Browser browser = Open("BULK-I", out keys);
+			browser.Click("btnUpdate", "ebLot", "7", "ebParcelType", "RES");
+			Assert.True(browser.Shows("3 items updated."));
+			Assert.Equal("Name 1/7/RES Name 2/7/RES Name 3/7/RES", Column("Parcel", "ParcelName || '/' || Lot || '/' || ParcelType", keys, "ParcelKey"));
+		}
+
+		[Fact]
+		public void ChildRowsAreAddedReplacedAndDeletedTabByTab()
+		{
+			int[] keys;
+			Browser browser = Open("BULK-C", out keys);
+			m_Site.Scalar("INSERT INTO ParcelZone (Parcel, Zoning) VALUES (@p0, 'R1'), (@p1, 'C1')", keys[0], keys[1]);
+			m_Site.Scalar("INSERT INTO ParcelNotice (Parcel, Type) VALUES (@p0, 'VIOL'), (@p0, 'HEAR')", keys[0]);
+			m_Site.Scalar("INSERT INTO ParcelLandUse (Parcel, LandUseType) VALUES (@p0, 'HOME')", keys[2]);
+			m_Site.Scalar("INSERT INTO ParcelLien (Parcel, FilingNumber) VALUES (@p0, 'F1'), (@p1, 'F2')", keys[0], keys[1]);
+			Act(browser, "DistrictAction", "Add");
+			Act(browser, "ZoneAction", "Replace");
+			Act(browser, "NoticesAction", "Delete");
+			Act(browser, "EasementsAction", "Add");
+			Act(browser, "LanduseAction", "Replace");
+			Act(browser, "LienAction", "Delete");
+			Act(browser, "ImperviousAction", "Add");
+			browser.Click("btnUpdate", "ebAddDistrict", "D1", "ebAddZoning", "R2", "ebSearchZoning", "R1", "ebSearchNoticeType", "VIOL", "ebAddEasementType", "UTIL",
+				"ebAddLandUseType", "SHOP", "ebSearchLandUseType", "HOME", "ebSearchFilingNumber", "F1", "ebAddEffectiveDate", "2024-05-01", "ebAddImperviousAreaValue", "120");
+			Assert.True(browser.Shows("13 items updated."));
+			Assert.Equal("D1 D1 D1", Column("ParcelDistrict", "District", keys));
+			Assert.Equal("R2 C1", Column("ParcelZone", "Zoning", keys));
+			Assert.Equal("HEAR", Column("ParcelNotice", "Type", keys));
+			Assert.Equal("UTIL UTIL UTIL", Column("ParcelEasement", "Type", keys));
+			Assert.Equal("SHOP", Column("ParcelLandUse", "LandUseType", keys));
+			Assert.Equal("F2", Column("ParcelLien", "FilingNumber", keys));
+			Assert.Equal("120 120 120", Column("ParcelImperviousArea", "ImperviousAreaValue", keys));
+		}
+
+		[Fact]
+		public void AddressesPickedInThePopupAreAddedAndReplacedByStreetName()
+		{
+			int[] keys;
+			Browser browser = Open("BULK-A", out keys);
+			m_Site.Scalar("INSERT INTO AddressParcelLink (Address, Parcel) VALUES (100, @p0), (100, @p1), (104, @p1)", keys[0], keys[1]);
+			Act(browser, "AddressAction", "Add");
+			PickAddress(browser, "txtAddAddress", "205");
+			Assert.Equal("205 E Oak Ave, Springfield, IL 62702", Box(browser, "txtAddAddress"));
+			browser.Click("btnUpdate");
+			Assert.True(browser.Shows("3 items updated."));
+
+			Act(browser, "AddressAction", "None");
+			Act(browser, "AddressAction", "Replace");
+			Assert.Equal("", Box(browser, "txtAddAddress"));
+			PickAddress(browser, "txtAddAddress", "211");
+			PickAddress(browser, "txtReplaceAddress", "12");
+			Assert.Equal("E Oak Ave", Box(browser, "txtAddAddress"));
+			Assert.Equal("N Main St", Box(browser, "txtReplaceAddress"));
+			browser.Click("btnUpdate");
+			Assert.True(browser.Shows("1 items updated. BULK-A-2: "));
+			Assert.Equal("103 104 103 104 103", Column("AddressParcelLink", "Address", keys));
+		}
+	}
+}
