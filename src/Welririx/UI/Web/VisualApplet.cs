@@ -257,7 +257,7 @@ namespace Welririx.UI.Web
 
 		public T GetControlValContaining<T>(string id)
 		{
-			return (T)Converter.ChangeType(GetControlValueContaining(id), typeof(T));
+			return (T)Component.ToType(GetControlValueContaining(id), typeof(T));
 		}
 
 		public Result SetControlValue(string id, object value)
@@ -563,7 +563,7 @@ namespace Welririx.UI.Web
 						{
 							fits = values[i] is string && wanted.IsValueType;
 							if (fits)
-								converted[i] = Converter.ChangeType(values[i], wanted);
+								converted[i] = Component.ToType(values[i], wanted);
 						}
 					}
 					if (fits)
@@ -617,12 +617,13 @@ namespace Welririx.UI.Web
 		}
 
 		/// <summary>
-		/// InitialLoad on the view's first display, then the callbacks of children that closed.
+		/// InitialLoad on the view's first display (not while the page of the view it leaves
+		/// runs), then the callbacks of children that closed.
 		/// </summary>
 		internal Result Show()
 		{
 			Result result = Result.Success;
-			if (m_sShownView != m_sView)
+			if (m_sShownView != m_sView && ViewUrl == m_Page.Request.Path + "?aid=" + m_Page.Request.QueryString["aid"])
 			{
 				m_sShownView = m_sView;
 				result += InitialLoad();

@@ -164,7 +164,7 @@ namespace Welririx.UI.Web.Controls
 			if (state.Columns.Count == 0 && state.Data != null && m_Items == null && Bind == null)
 			{
 				foreach (DataColumn column in state.Data.Columns)
-					state.Columns.Add(new GridColumn { ID = column.ColumnName, Bind = column.ColumnName, HeaderText = column.ColumnName, ReadOnly = true });
+					state.Columns.Add(new GridColumn { ID = column.ColumnName, Bind = column.ColumnName, HeaderText = column.ColumnName.Substring(column.ColumnName.IndexOf('.') + 1), ReadOnly = true });
 			}
 			object prototype = Prototype(source);
 			foreach (GridColumn column in state.Columns)
@@ -207,9 +207,7 @@ namespace Welririx.UI.Web.Controls
 			{
 				if (type.IsGenericType)
 				{
-					Type element = type.GetGenericArguments()[0];
-					if (element.IsInterface)
-						element = element.Assembly.GetType(element.Namespace + "." + element.Name.Substring(1));
+					Type element = Component.ClassOf(type.GetGenericArguments()[0]);
 					return element == null ? null : Activator.CreateInstance(element);
 				}
 			}
