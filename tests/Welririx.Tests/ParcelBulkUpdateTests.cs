@@ -56,6 +56,16 @@ namespace Welririx.Tests
 		}
 
 		/// <summary>
+		/// Picks, in the parcel popup opened by button, the parcel with that ID.
+		/// </summary>
+		private static void PickParcel(Browser browser, string button, string parcelId)
+		{
+			browser.Click(button);
+			browser.Click("btnSearch", "ebParcelID", parcelId);
+			browser.Post("gridParcels", "Select", "0", "select");
+		}
+
+		/// <summary>
 		/// The text a box shows; Browser.Value misses the boxes that stand before a list box, as
 		/// its form reading runs from an input to the next "&lt;/select&gt;".
 		/// </summary>
@@ -125,6 +135,34 @@ namespace Welririx.Tests
 			browser.Click("btnUpdate");
 			Assert.True(browser.Shows("1 items updated. BULK-A-2: "));
 			Assert.Equal("103 104 103 104 103", Column("AddressParcelLink", "Address", keys));
+		}
+
+		[Fact]
+		public void ParentsAndChildrenPickedInTheParcelPopupAreLinked()
+		{
+			int[] keys;
+			Browser browser = Open("BULK-H", out keys);
+			m_Site.AddParcel("BULK-HP");
+			m_Site.AddParcel("BULK-HC");
+			Act(browser, "HierarchyAction", "Replace");
+			Act(browser, "Hierarchy_childAction", "Replace");
+			PickParcel(browser, "btnParentAddUpdate", "BULK-HP");
+			PickParcel(browser, "btnParentSearch", "BULK-HC");
+			PickParcel(browser, "btnChildAddUpdate", "BULK-HC");
+			PickParcel(browser, "btnChildSearch", "BULK-HP");
+			Assert.Equal("BULK-HP BULK-HC BULK-HC BULK-HP", string.Join(" ", Box(browser, "hierarchy_EditBox1"), Box(browser, "hierarchy_EditBox5"), Box(browser, "Hierarchy_child__EditBox1"), Box(browser, "Hierarchy_child__EditBox5")));
+			Act(browser, "HierarchyAction", "Add");
+			Act(browser, "Hierarchy_childAction", "Add");
+			browser.Click("btnUpdate");
+			Assert.True(browser.Shows("6 items updated."));
+			string links = "SELECT count(*) FROM ParcelHierarchy h JOIN Parcel p ON p.ParcelKey = h.ParentParcel JOIN Parcel c ON c.ParcelKey = h.ChildParcel WHERE p.ParcelID LIKE @p0 AND c.ParcelID LIKE @p1";
+			Assert.Equal(3L, m_Site.Scalar(links, "BULK-HP", "BULK-H-_"));
+			Assert.Equal(3L, m_Site.Scalar(links, "BULK-H-_", "BULK-HC"));
+
+			Act(browser, "Hierarchy_childAction", "None");
+			browser.Click("btnUpdate", "hierarchy_EditBox1", "NOPE");
+			Assert.True(browser.Shows("0 items updated.") && browser.Shows("BULK-H-1: "));
+			Assert.Equal(3L, m_Site.Scalar(links, "BULK-HP", "BULK-H-_"));
 		}
 	}
 }
