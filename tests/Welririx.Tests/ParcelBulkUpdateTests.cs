@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Welririx.Tests
@@ -19,8 +17,8 @@ namespace Welririx.Tests
 		}
 
 		/// <summary>
-		/// Stores the parcels prefix-1 to prefix-3 (once the lookup has made the database), finds
-		/// them in the lookup, selects them and clicks Update.
+		/// Stores the parcels prefix-1 to prefix-3, finds them in the lookup, selects them and
+		/// clicks Update.
 		/// </summary>
 		private Browser Open(string prefix, out int[] keys)
 		{
@@ -63,16 +61,6 @@ namespace Welririx.Tests
 			browser.Click(button);
 			browser.Click("btnSearch", "ebParcelID", parcelId);
 			browser.Post("gridParcels", "Select", "0", "select");
-		}
-
-		/// <summary>
-		/// The text a box shows; Browser.Value misses the boxes that stand before a list box, as
-		/// its form reading runs from an input to the next "&lt;/select&gt;".
-		/// </summary>
-		private static string Box(Browser browser, string id)
-		{
-			Match box = Regex.Match(browser.Html, "id=\"\\w*_" + id + "\" name=\"[^\"]*\" value=\"([^\"]*)\"");
-			return box.Success ? WebUtility.HtmlDecode(box.Groups[1].Value) : null;
 		}
 
 		[Fact]
@@ -121,17 +109,17 @@ namespace Welririx.Tests
 			m_Site.Scalar("INSERT INTO AddressParcelLink (Address, Parcel) VALUES (100, @p0), (100, @p1), (104, @p1)", keys[0], keys[1]);
 			Act(browser, "AddressAction", "Add");
 			PickAddress(browser, "txtAddAddress", "205");
-			Assert.Equal("205 E Oak Ave, Springfield, IL 62702", Box(browser, "txtAddAddress"));
+			Assert.Equal("205 E Oak Ave, Springfield, IL 62702", browser.Value("txtAddAddress"));
 			browser.Click("btnUpdate");
 			Assert.True(browser.Shows("3 items updated."));
 
 			Act(browser, "AddressAction", "None");
 			Act(browser, "AddressAction", "Replace");
-			Assert.Equal("", Box(browser, "txtAddAddress"));
+			Assert.Equal("", browser.Value("txtAddAddress"));
 			PickAddress(browser, "txtAddAddress", "211");
 			PickAddress(browser, "txtReplaceAddress", "12");
-			Assert.Equal("E Oak Ave", Box(browser, "txtAddAddress"));
-			Assert.Equal("N Main St", Box(browser, "txtReplaceAddress"));
+			Assert.Equal("E Oak Ave", browser.Value("txtAddAddress"));
+			Assert.Equal("N Main St", browser.Value("txtReplaceAddress"));
 			browser.Click("btnUpdate");
 			Assert.True(browser.Shows("1 items updated. BULK-A-2: "));
 			Assert.Equal("103 104 103 104 103", Column("AddressParcelLink", "Address", keys));
@@ -150,7 +138,7 @@ namespace Welririx.Tests
 			PickParcel(browser, "btnParentSearch", "BULK-HC");
 			PickParcel(browser, "btnChildAddUpdate", "BULK-HC");
 			PickParcel(browser, "btnChildSearch", "BULK-HP");
-			Assert.Equal("BULK-HP BULK-HC BULK-HC BULK-HP", string.Join(" ", Box(browser, "hierarchy_EditBox1"), Box(browser, "hierarchy_EditBox5"), Box(browser, "Hierarchy_child__EditBox1"), Box(browser, "Hierarchy_child__EditBox5")));
+			Assert.Equal("BULK-HP BULK-HC BULK-HC BULK-HP", string.Join(" ", browser.Value("hierarchy_EditBox1"), browser.Value("hierarchy_EditBox5"), browser.Value("Hierarchy_child__EditBox1"), browser.Value("Hierarchy_child__EditBox5")));
 			Act(browser, "HierarchyAction", "Add");
 			Act(browser, "Hierarchy_childAction", "Add");
 			browser.Click("btnUpdate");

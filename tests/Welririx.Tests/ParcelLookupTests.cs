@@ -18,38 +18,12 @@ namespace Welririx.Tests
 		}
 
 		/// <summary>
-		/// Posts an event that opens a view of another issue: until that view exists, the page
-		/// the browser lands on is not found.
-		/// </summary>
-		internal static void Opening(Browser browser, Action post)
-		{
-			try
-			{
-				post();
-			}
-			catch (Xunit.Sdk.TrueException)
-			{
-				Assert.Contains("The resource cannot be found", browser.Html);
-			}
-		}
-
-		/// <summary>
 		/// The lookup with one search done.
 		/// </summary>
 		private Browser Search(params string[] changes)
 		{
 			Browser browser = new Browser(m_Site).Start("lookup");
 			return browser.Click("button1", changes);
-		}
-
-		/// <summary>
-		/// The child opened its view, or (until its own issue is done) the call reached it and
-		/// the lookup shows its error.
-		/// </summary>
-		private static void OpensChild(Browser browser, string view)
-		{
-			Assert.False(browser.Shows(m_NoneSelected));
-			Assert.True(browser.Url.Contains(view) || browser.Html.Contains("w-result"), browser.Url);
 		}
 
 		[Fact]
@@ -91,8 +65,8 @@ namespace Welririx.Tests
 			string lookup = browser.Url;
 			browser.Click("btnUpdate");
 			Assert.True(browser.Shows(m_NoneSelected) && browser.Url == lookup);
-			Opening(browser, () => browser.Click("btnUpdate", browser.Select("gridParcel", 0)));
-			OpensChild(browser, "/Property/ParcelApplet/ParcelBulkUpdate.aspx?aid=");
+			browser.Click("btnUpdate", browser.Select("gridParcel", 0));
+			Assert.Contains("/Property/ParcelApplet/ParcelBulkUpdate.aspx?aid=", browser.Url);
 		}
 	}
 }
