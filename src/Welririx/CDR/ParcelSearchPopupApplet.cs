@@ -34,9 +34,7 @@ namespace Welririx.CDR
 		{
 			DataSetPager pager;
 			Result result = DoSearch(out pager);
-			GridState results = (GridState)GetControlValContaining("gridParcels");
-			results.Data = pager.Tables[0];
-			results.Selected.Clear();
+			((GridState)GetControlValContaining("gridParcels")).Fill(pager);
 			return result;
 		}
 

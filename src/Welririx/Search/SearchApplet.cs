@@ -90,10 +90,7 @@ namespace Welririx.Search
 			DataSetPager pager;
 			result += GetSearchResults(out pager, select, where);
 			if (result.IsSuccess)
-			{
-				state.Data = pager.Tables[0];
-				state.Selected.Clear();
-			}
+				state.Fill(pager);
 			return result;
 		}
 

@@ -92,9 +92,7 @@ namespace Welririx.UI.Web
 		{
 			DataSetPager pager;
 			Result result = ((BrowserSearchApplet)m_Search).DoSearch(out pager);
-			GridState results = (GridState)GetControlValue(GetDecoratedName(m_RESULTS));
-			results.Data = pager == null ? null : pager.Tables[0];
-			results.Selected.Clear();
+			((GridState)GetControlValue(GetDecoratedName(m_RESULTS))).Fill(pager);
 			return result;
 		}
 

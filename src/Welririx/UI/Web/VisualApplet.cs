@@ -221,7 +221,7 @@ namespace Welririx.UI.Web
 		{
 			if (m_Page == null || id == null)
 				return null;
-			return Page.Find(m_Page, id, true) ?? Page.Find(m_Page, id, false);
+			return Page.Find(m_Page, id);
 		}
 
 		/// <summary>
@@ -230,7 +230,7 @@ namespace Welririx.UI.Web
 		/// </summary>
 		public string GetDecoratedName(string id)
 		{
-			System.Web.UI.Control control = m_Page == null ? null : Page.Find(m_Page, id, false) ?? Page.FindEnding(m_Page, id);
+			System.Web.UI.Control control = m_Page == null ? null : Page.Find(m_Page, c => c.ID == id) ?? Page.Find(m_Page, c => c.ID != null && c.ClientID.EndsWith("_" + id));
 			return control == null ? id : control.ClientID;
 		}
 

@@ -17,7 +17,7 @@ namespace Welririx.UI.Web.Controls
 		/// </summary>
 		protected static void SetAttribute(Page page, string id, string name, bool value)
 		{
-			AppletControl control = (Page.Find(page, id, true) ?? Page.Find(page, id, false)) as AppletControl;
+			AppletControl control = Page.Find(page, id) as AppletControl;
 			VisualApplet applet = control == null ? page.Applet : control.Applet;
 			applet.Attributes[(control == null ? id : control.ClientID) + "|" + name.ToLower()] = value;
 		}
@@ -35,7 +35,7 @@ namespace Welririx.UI.Web.Controls
 
 		internal override void Apply(Page page)
 		{
-			TabPane pane = (Page.Find(page, m_sTabPane, true) ?? Page.Find(page, m_sTabPane, false)) as TabPane;
+			TabPane pane = Page.Find(page, m_sTabPane) as TabPane;
 			TabPage tab = pane == null ? null : pane.FindPage(m_sTab);
 			if (tab != null)
 				pane.Applet.ControlValues[pane.PostName] = tab.ID;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.Core.Data.Paging;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -110,6 +111,15 @@ namespace Welririx.UI.Web.Controls
 			m_alDeletedKeys = new ArrayList();
 			Editor.Clear();
 			return Result.Success;
+		}
+
+		/// <summary>
+		/// Lists the rows of a search, none of them selected.
+		/// </summary>
+		internal void Fill(DataSetPager pager)
+		{
+			Data = pager == null ? null : pager.Tables[0];
+			Selected.Clear();
 		}
 
 		/// <summary>

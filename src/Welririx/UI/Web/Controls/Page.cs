@@ -74,7 +74,7 @@ namespace Welririx.UI.Web.Controls
 				applet.Page = this;
 				foreach (DictionaryEntry content in applet.Content)
 				{
-					Control holder = Find(this, (string)content.Key, true);
+					Control holder = Find(this, control => control.ID != null && control.ClientID == (string)content.Key);
 					if (holder != null)
 						LoadView(holder, (string)content.Value);
 				}
@@ -142,7 +142,7 @@ namespace Welririx.UI.Web.Controls
 				return Result.Success;
 			}
 			string id = source.Split('!')[0];
-			AppletControl control = Find(this, id, true) as AppletControl;
+			AppletControl control = Find(this, c => c.ID != null && c.ClientID == id) as AppletControl;
 			VisualApplet owner = control == null ? Applet : control.Applet;
 			owner.VContext.SourceID = source;
 			if (control == null)
@@ -245,30 +245,28 @@ namespace Welririx.UI.Web.Controls
 		#endregion
 
 		#region Finding controls
-		internal static Control Find(Control root, string id, bool byClientId)
+		/// <summary>
+		/// The first control below root, depth first, that match accepts.
+		/// </summary>
+		internal static Control Find(Control root, Func<Control, bool> match)
 		{
 			foreach (Control control in root.Controls)
 			{
-				if (byClientId ? control.ID != null && control.ClientID == id : control.ID == id)
+				if (match(control))
 					return control;
-				Control found = Find(control, id, byClientId);
+				Control found = Find(control, match);
 				if (found != null)
 					return found;
 			}
 			return null;
 		}
 
-		internal static Control FindEnding(Control root, string id)
+		/// <summary>
+		/// The control with this client id, else the one with this id.
+		/// </summary>
+		internal static Control Find(Control root, string id)
 		{
-			foreach (Control control in root.Controls)
-			{
-				if (control.ID != null && control.ClientID.EndsWith("_" + id))
-					return control;
-				Control found = FindEnding(control, id);
-				if (found != null)
-					return found;
-			}
-			return null;
+			return Find(root, control => control.ID != null && control.ClientID == id) ?? Find(root, control => control.ID == id);
 		}
 
 		internal static List<T> FindAll<T>(Control root) where T : Control
