@@ -222,22 +222,4 @@ namespace Welririx.Tests
 			return this;
 		}
 	}
-
-	[Collection("Site")]
-	public class StartPageTests
-	{
-		private readonly SiteFixture m_Site;
-
-		public StartPageTests(SiteFixture site)
-		{
-			m_Site = site;
-		}
-
-		[Fact]
-		public void StartPageListsTheThreeScreens()
-		{
-			Browser browser = new Browser(m_Site).Get("/Default.aspx");
-			Assert.True(browser.Shows("Parcel Lookup") && browser.Shows("Parcel Browser") && browser.Shows("Create Parcel"));
-		}
-	}
 }

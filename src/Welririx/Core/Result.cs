@@ -72,7 +72,6 @@ namespace Welririx.Core
 		public bool HasFailed		{ get { return m_Severity == ResultSeverity.Error; } }
 		public bool IsNoDataFound	{ get { return m_bNoDataFound; } }
 		public long Code			{ get { return m_lCode; } }
-		public ResultSeverity Severity { get { return m_Severity; } }
 		public string Message		{ get { return m_sMessage; } }
 		#endregion
 

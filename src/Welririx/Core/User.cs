@@ -1,5 +1,5 @@
-// Stand-in for the sign-in: there is no sign-in here. The current user is the one named by the
-// appSetting "UserName" of Web.config, with the access codes of the appSetting "AccessCodes".
+// Stand-in for the sign-in: there is no sign-in here. The current user has the access codes of the
+// appSetting "AccessCodes" of Web.config.
 using System;
 using System.Configuration;
 using System.Linq;
@@ -8,7 +8,7 @@ using Welririx.Core.Data;
 namespace Welririx.Core
 {
 	/// <summary>
-	/// The signed-in user: its name, access codes and data provider. No licence exists.
+	/// The signed-in user: its access codes and data provider. No licence exists.
 	/// </summary>
 	public class User
 	{
@@ -27,11 +27,6 @@ namespace Welririx.Core
 		public static User Current
 		{
 			get { return m_Current; }
-		}
-
-		public string Name
-		{
-			get { return ConfigurationManager.AppSettings["UserName"]; }
 		}
 		#endregion
 

@@ -51,7 +51,6 @@ namespace Welririx.UI.Web.Controls
 		public string SelectRule { get; set; }
 		public string ZoomApplet { get; set; }
 		public string ZoomRule { get; set; }
-		public string ZoomColumn { get; set; }
 
 		internal GridState State
 		{
@@ -126,14 +125,14 @@ namespace Welririx.UI.Web.Controls
 		}
 
 		/// <summary>
-		/// A zoom opens ZoomApplet with the row's key and the zoom column (the viewer takes the
-		/// grid's keys for Next and Previous), or gives the key to ZoomRule; other events run the
-		/// posted rule, which reads the grid's state.
+		/// A zoom opens ZoomApplet with the row's key and the first column as zoom column (the
+		/// viewer takes the grid's keys for Next and Previous), or gives the key to ZoomRule; other
+		/// events run the posted rule, which reads the grid's state.
 		/// </summary>
 		internal override Result Raise(string evt, string rule, string arg)
 		{
 			if (evt == "zoom" && ZoomApplet != null)
-				return Applet.CallChildApplet(ZoomApplet, null, State.SelectedKey, ZoomColumn ?? State.Columns[0].ID);
+				return Applet.CallChildApplet(ZoomApplet, null, State.SelectedKey, State.Columns[0].ID);
 			if (evt == "zoom")
 				return Applet.Invoke(rule, State.SelectedKey);
 			return Applet.Invoke(rule);
