@@ -52,6 +52,15 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
+		public void StreetNumberAndNameAreMetByOneLinkedAddress()
+		{
+			m_Site.Scalar("INSERT INTO AddressParcelLink VALUES (100, @p0), (104, @p0)", m_Site.AddParcel("BR-101"));
+			Browser browser = new Browser(m_Site).Start("browser").Click("btnSearch", "ebStNum", "12", "ebStName", "Oak");
+			Assert.False(browser.Shows("BR-101"));
+			Assert.True(browser.Click("btnSearch", "ebStName", "Main").Shows("BR-101"));
+		}
+
+		[Fact]
 		public void SelectingAResultShowsItsParcelAndAKeyOfOneShowsNone()
 		{
 			m_Site.Scalar("INSERT INTO Parcel (ParcelKey, ParcelID, Version, IsCurrent, ParcelName) VALUES (1, 'BRS-1', 1, 1, 'Key one')");

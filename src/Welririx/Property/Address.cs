@@ -35,18 +35,21 @@ namespace Welririx.Property
 
 		#region Methods
 		/// <summary>
-		/// Adds to where a condition on bindPath + "." + field for each filled field (Like, where "?"
-		/// matches one character, or Equal), and to select, when given, the address key. orWhere and
-		/// keysOnly are not used.
+		/// Adds to where one nested group, met by one address, of a condition on bindPath + "." + field
+		/// for each filled field (Like, where "?" matches one character, or Equal), and to select, when
+		/// given, the address key. orWhere and keysOnly are not used.
 		/// </summary>
 		public Result GetSearchParams(string module, string bindPath, DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection orWhere, bool like, bool keysOnly)
 		{
+			DBOperativeCollection group = new DBOperativeCollection();
 			foreach (string field in m_SEARCHFIELDS)
 			{
 				object value = GetProperty(field);
 				if (!IsEmptyValue(value))
-					where.Add(new IDOperativeByCommonID(module, bindPath + "." + field, like ? ComparisonOperator.Like : ComparisonOperator.Equal, like ? ((string)value).Replace("?", "_") : value));
+					group.Add(new IDOperativeByCommonID(module, bindPath + "." + field, like ? ComparisonOperator.Like : ComparisonOperator.Equal, like ? ((string)value).Replace("?", "_") : value));
 			}
+			if (group.Count > 0)
+				where.Add(new IDOpNestCollection(group, Concatinator.And, Concatinator.None));
 			if (select != null)
 				select.Add(new IDOperativeByCommonID(module, bindPath + ".AddressKey"));
 			return Result.Success;

@@ -27,7 +27,8 @@ namespace Welririx.Core.Data.Paging
 		/// Welririx.M.Root; a part through a reference joins the referenced table, a part through a
 		/// collection (in a condition) tests that some child row matches. The where terms are
 		/// joined with And; a nested group joins its terms with its inner concatinator and itself
-		/// to the terms before it with its outer one.
+		/// to the terms before it with its outer one. A nested group whose first term goes through
+		/// a collection is met by one child row: its terms are tested in one subquery.
 		/// </summary>
 		public static Result Search(DBOperativeCollection select, DBOperativeCollection where, out DataSetPager pager)
 		{
@@ -49,7 +50,7 @@ namespace Welririx.Core.Data.Paging
 					names.Add(term.Path);
 					columns.Add(p.Path(map, "t", term.Path.Split('.'), 1, joins, null) + " AS \"" + term.Path + "\"");
 				}
-				string condition = p.Where(map, where ?? new DBOperativeCollection(), Concatinator.And, joins);
+				string condition = p.Where(map, "t", 1, where ?? new DBOperativeCollection(), Concatinator.And, joins);
 				DataTable table;
 				Result result = DataProvider.Current.Query("SELECT DISTINCT " + string.Join(", ", columns) + " FROM " + map.Table + " t" + string.Concat(joins)
 					+ (condition == null ? "" : " WHERE " + condition), p.m_Values.ToArray(), out table);
@@ -73,15 +74,15 @@ namespace Welririx.Core.Data.Paging
 			}
 		}
 
-		private string Where(ClassMap map, DBOperativeCollection list, Concatinator inner, List<string> joins)
+		private string Where(ClassMap map, string alias, int i, DBOperativeCollection list, Concatinator inner, List<string> joins)
 		{
 			string sql = null;
 			foreach (DBOperative term in list)
 			{
 				IDOpNestCollection nest = term as IDOpNestCollection;
 				IDOperativeByCommonID id = term as IDOperativeByCommonID;
-				string condition = nest != null ? Where(map, nest.Collection, nest.Inner, joins)
-					: id.HasCondition ? Path(map, "t", id.Path.Split('.'), 1, joins, id) : null;
+				string condition = nest != null ? Path(map, alias, Terms(nest.Collection).First().Path.Split('.'), i, joins, nest) ?? Where(map, alias, i, nest.Collection, nest.Inner, joins)
+					: id.HasCondition ? Path(map, alias, id.Path.Split('.'), i, joins, id) : null;
 				if (condition == null)
 					continue;
 				bool or = (nest != null ? nest.Outer : inner) == Concatinator.Or;
@@ -91,9 +92,10 @@ namespace Welririx.Core.Data.Paging
 		}
 
 		/// <summary>
-		/// The column of path[i..] read from alias, or with a term the condition on it.
+		/// The column of path[i..] read from alias, or with a term the condition on it; with a
+		/// nested group the condition on it in the first collection on the path, else null.
 		/// </summary>
-		private string Path(ClassMap map, string alias, string[] path, int i, List<string> joins, IDOperativeByCommonID term)
+		private string Path(ClassMap map, string alias, string[] path, int i, List<string> joins, DBOperative term)
 		{
 			PropertyInfo p = map.Find(path[i]);
 			if (p == null)
@@ -106,7 +108,8 @@ namespace Welririx.Core.Data.Paging
 				ClassMap child = ClassMap.Of(coll.ItemClass);
 				string a = "t" + ++m_iAlias;
 				List<string> inner = new List<string>();
-				string condition = Path(child, a, path, i + 1, inner, term);
+				IDOpNestCollection nest = term as IDOpNestCollection;
+				string condition = nest != null ? Where(child, a, i + 1, nest.Collection, nest.Inner, inner) : Path(child, a, path, i + 1, inner, term);
 				return "EXISTS (SELECT 1 FROM " + child.Table + " " + a + string.Concat(inner) + " WHERE " + a + "." + coll.BackRef + "="
 					+ alias + "." + map.Keys[0].Name + " AND " + condition + ")";
 			}
@@ -117,7 +120,7 @@ namespace Welririx.Core.Data.Paging
 				if (i + 1 < path.Length - 1 || path[i + 1] != target.RefKey.Name)
 					return Path(target, Join(map, alias, p, target, joins), path, i + 1, joins, term);
 			}
-			return term == null ? column : Compare(column, term);
+			return term == null ? column : term is IDOpNestCollection ? null : Compare(column, (IDOperativeByCommonID)term);
 		}
 
 		/// <summary>
