@@ -91,6 +91,23 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
+		public void ACodeChangesInPlaceAndAVersionTakesNoOtherParcelsId()
+		{
+			int key = m_Site.AddParcel("VWK-1");
+			m_Site.AddParcel("VWK-2");
+			m_Site.Scalar("INSERT INTO Parcel (ParcelID, Version, IsCurrent) VALUES ('VWK-1', 2, 0)");
+			Browser b = Row(Open("VWK-1", "tpgParcelDistricts"), "gridParcelDistricts", "FromGridRule", "add", "new", "gc_b_District", "D2");
+			Row(b, "gridParcelDistricts", "FromGridRule", "update", "0", "gc_b_District", "SCH");
+			Assert.Equal(1L, Count("ParcelDistrict WHERE Parcel=@p0 AND District='SCH'", key));
+
+			Answer(b.Post("NavigationBar1", "", "", "next").Click("btnSave", "ebParcelID", "VWK-2"), "Yes");
+			string rows = "Parcel WHERE ParcelID='VWK-1' AND IsCurrent=Version-1 OR ParcelID='VWK-2' AND IsCurrent=1";
+			Assert.Equal(3L, Count(rows));
+			Assert.Contains("ebParcelID_msg\">Another parcel already has this parcel ID.", b.Click("btnSave").Html);
+			Assert.Equal(3L, Count(rows));
+		}
+
+		[Fact]
 		public void CreateNewVersionAsksFirstThenShowsTheNewVersion()
 		{
 			m_Site.AddParcel("VWV-1");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -13,6 +14,7 @@ namespace Welririx.Property
 	public class Parcel : Component, IParcel
 	{
 		#region Fields
+		private const long m_DUPLICATE = 6011;
 		private static readonly string[] m_BASIC = { "ParcelName", "ParcelType", "ParcelStatus", "Area", "County" };
 		private static readonly string[] m_LEGAL = { "Section", "Lot", "Block", "Township", "Range", "MapNumber", "AtlasPage", "SubDivision", "SubDivisionCode" };
 		#endregion
@@ -109,6 +111,19 @@ namespace Welririx.Property
 			return base.Add();
 		}
 
+		/// <summary>
+		/// A ParcelID held by the rows of another parcel (rows whose ParcelID is not the one this
+		/// row has stored) is refused as a duplicate (6011).
+		/// </summary>
+		public override Result Update()
+		{
+			DataTable table;
+			Result result = Query(Map, "ParcelID=@p0 AND ParcelID<>(SELECT ParcelID FROM Parcel WHERE ParcelKey=@p1)", new object[] { ParcelID, ParcelKey }, out table);
+			if (result.IsSuccess && table.Rows.Count > 0)
+				return new Result(this, m_DUPLICATE, ResultSeverity.Error, "Another parcel already has the ParcelID " + ParcelID + ".");
+			return result.IsSuccess ? base.Update() : result;
+		}
+
 		public Result UpdateTransaction()
 		{
 			return InTransaction(Update);
@@ -123,16 +138,13 @@ namespace Welririx.Property
 		}
 
 		/// <summary>
-		/// Makes this version the current one of its ParcelID.
+		/// Makes this version the current one of its parcel (the rows of the ParcelID it has
+		/// stored), and saves nothing else of it.
 		/// </summary>
 		public Result SetToCurrent()
 		{
-			return InTransaction(() =>
-			{
-				Result result = Execute("UPDATE Parcel SET IsCurrent=0 WHERE ParcelID=@p0", ParcelID);
-				IsCurrent = true;
-				return result + Update();
-			});
+			IsCurrent = true;
+			return Execute("UPDATE Parcel SET IsCurrent=(ParcelKey=@p0) WHERE ParcelID=(SELECT ParcelID FROM Parcel WHERE ParcelKey=@p0)", ParcelKey);
 		}
 
 		/// <summary>
