@@ -127,13 +127,15 @@ namespace Welririx.UI.Web.Controls
 
 		/// <summary>
 		/// A zoom opens ZoomApplet with the row's key and the zoom column (the viewer takes the
-		/// grid's keys for Next and Previous), or gives the key to ZoomRule; other events run the
-		/// posted rule, which reads the grid's state.
+		/// grid's keys for Next and Previous), and reads the rows again when it closes; or it
+		/// gives the key to ZoomRule. Other events run the posted rule, which reads the grid's
+		/// state.
 		/// </summary>
 		internal override Result Raise(string evt, string rule, string arg)
 		{
+			Component rows = Source() as Component;
 			if (evt == "zoom" && ZoomApplet != null)
-				return Applet.CallChildApplet(ZoomApplet, null, State.SelectedKey, ZoomColumn ?? State.Columns[0].ID);
+				return Applet.CallChildApplet(ZoomApplet, delegate { if (rows != null) rows.Reset(); return Result.Success; }, State.SelectedKey, ZoomColumn ?? State.Columns[0].ID);
 			if (evt == "zoom")
 				return Applet.Invoke(rule, State.SelectedKey);
 			return Applet.Invoke(rule);
@@ -256,7 +258,7 @@ namespace Welririx.UI.Web.Controls
 				if (Selectable)
 					writer.Write("<td><input type=\"{0}\" name=\"{1}$sel\" value=\"{2}\"{3}/></td>", SingleSelect ? "radio" : "checkbox", PostName, i, state.Selected.Contains(row.Key) ? " checked=\"checked\"" : "");
 				if (zoom)
-					writer.Write("<td><a href=\"#\" onclick=\"{0};return false\">Open</a></td>", Post(ZoomRule, i.ToString(), "zoom"));
+					writer.Write(row.Key is IComponent ? "<td></td>" : "<td><a href=\"#\" onclick=\"{0};return false\">Open</a></td>", Post(ZoomRule, i.ToString(), "zoom"));
 				else if (SelectRule != null)
 					writer.Write("<td><a href=\"#\" onclick=\"{0};return false\">Select</a></td>", Post(SelectRule, i.ToString(), "select"));
 				foreach (GridColumn column in state.Columns)
