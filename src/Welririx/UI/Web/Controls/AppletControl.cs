@@ -73,13 +73,16 @@ namespace Welririx.UI.Web.Controls
 
 		/// <summary>
 		/// The bound property, else the value the applet holds for the control, else the value
-		/// the markup gave.
+		/// the markup gave. A bound zero number counts as unset, as empty text does: a box left
+		/// empty stays empty, a typed 0 shows as posted.
 		/// </summary>
 		protected object ShownValue(object markupValue)
 		{
 			string path;
 			IComponent comp = Bound(out path);
 			object value = comp == null ? null : comp.GetProperty(path);
+			if (!(value is string) && Convert.ToString(value) == "0")
+				value = null;
 			if (value == null && Applet.ControlValues.ContainsKey(PostName))
 				value = Applet.ControlValues[PostName];
 			return value ?? markupValue;
