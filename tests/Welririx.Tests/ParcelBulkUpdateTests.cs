@@ -152,5 +152,21 @@ namespace Welririx.Tests
 			Assert.True(browser.Shows("0 items updated.") && browser.Shows("BULK-H-1: "));
 			Assert.Equal(3L, m_Site.Scalar(links, "BULK-HP", "BULK-H-_"));
 		}
+
+		[Fact]
+		public void ReplaceKeepsAnEmptyAmountAndDeleteWherePickedParentRemovesOnlyThoseLinks()
+		{
+			int[] keys;
+			Browser browser = Open("BULK-E", out keys);
+			int parent = m_Site.AddParcel("BULK-EP");
+			m_Site.Scalar("INSERT INTO ParcelLien (Parcel, FilingNumber, Amount) VALUES (@p0, 'F1', 1500)", keys[0]);
+			m_Site.Scalar("INSERT INTO ParcelHierarchy (ParentParcel, ChildParcel) VALUES (@p0, @p1), (@p0, @p2), (@p2, @p1)", parent, keys[0], keys[2]);
+			Act(browser, "LienAction", "Replace");
+			Act(browser, "HierarchyAction", "Delete");
+			PickParcel(browser, "btnParentSearch", "BULK-EP");
+			browser.Click("btnUpdate", "ebAddFilingStatus", "REL", "ebSearchFilingNumber", "F1");
+			Assert.Equal("REL 1500", Column("ParcelLien", "FilingStatus || ' ' || Amount", keys));
+			Assert.Equal(keys[2] + ">" + keys[0], Column("ParcelHierarchy", "ParentParcel || '>' || ChildParcel", keys, "ChildParcel"));
+		}
 	}
 }

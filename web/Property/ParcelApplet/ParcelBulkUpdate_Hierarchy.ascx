@@ -5,7 +5,7 @@
 	<w:Button id="btnParentAddUpdate" Text="..." Rule="ParcelPopup" Argument="ParentAddUpdate" runat="server"/>
 </w:GroupArea>
 <w:GroupArea id="HierarchySearch" Title="Replace or delete where parent" runat="server">
-	<w:EditBox id="hierarchy_EditBox5" Label="Parent parcel" runat="server"/>
+	<w:EditBox id="hierarchy_EditBox5" Label="Parent parcel" Bind="ParcelHierarchy_child.ParentParcel.ParcelID" runat="server"/>
 	<w:Button id="btnParentSearch" Text="..." Rule="ParcelPopup" Argument="ParentSearch" runat="server"/>
 </w:GroupArea>
 <w:DropDownBox id="Hierarchy_childAction" Label="Child action" Items="None,Add,Replace,Delete" Rule="ChangeActionRule" runat="server"/>
@@ -14,6 +14,6 @@
 	<w:Button id="btnChildAddUpdate" Text="..." Rule="ParcelPopup" Argument="ChildAddUpdate" runat="server"/>
 </w:GroupArea>
 <w:GroupArea id="Hierarchy_childSearch" Title="Replace or delete where child" runat="server">
-	<w:EditBox id="Hierarchy_child__EditBox5" Label="Child parcel" runat="server"/>
+	<w:EditBox id="Hierarchy_child__EditBox5" Label="Child parcel" Bind="ParcelHierarchy.ChildParcel.ParcelID" runat="server"/>
 	<w:Button id="btnChildSearch" Text="..." Rule="ParcelPopup" Argument="ChildSearch" runat="server"/>
 </w:GroupArea>

@@ -185,7 +185,7 @@ namespace Welririx.UI.Web
 				IComponent original = CompList.GetByID(CompListID + part);
 				List<string> applicableBinds = action == BulkUpdateAction.Delete ? new List<string>() : Filled(FindControl(part + m_ADDUPDATE), CompListID + part).Keys.ToList();
 				IDictionary<string, string> criteria = action == BulkUpdateAction.Add ? new Dictionary<string, string>() : Filled(FindControl(part + m_SEARCH), null);
-				result += Update(original, list, ParentBind(main, original, applicableBinds), applicableBinds, criteria, action, string.Empty, errors, ref itemUpdated);
+				result += Update(original, list, ParentBind(main, original, applicableBinds.Concat(criteria.Keys).ToList()), applicableBinds, criteria, action, string.Empty, errors, ref itemUpdated);
 			}
 			string text = LoadLocalString("ItemsUpdated", itemUpdated.ToString());
 			foreach (BulkUpdateError error in errors)
@@ -277,7 +277,8 @@ namespace Welririx.UI.Web
 
 		/// <summary>
 		/// The collection of main holding components like original; of two such (a parcel's
-		/// parents and children) the one whose back reference is not among the binds.
+		/// parents and children) the one whose back reference is not among the binds (those
+		/// copied and those searched).
 		/// </summary>
 		private static string ParentBind(IComponent main, IComponent original, ICollection<string> binds)
 		{
