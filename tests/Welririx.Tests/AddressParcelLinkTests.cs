@@ -16,13 +16,14 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
-		public void LinksEachAddedAddressToEachSelectedParcelOnceAndClosesToTheRefreshedLookup()
+		public void LinksEachAddedAddressToEachSelectedOrAddedParcelOnceAndClosesToTheRefreshedLookup()
 		{
 			int key = m_Site.AddParcel("ALK-A");
 			m_Site.AddParcel("ALK-B");
 			m_Site.Scalar("INSERT INTO AddressParcelLink (Address, Parcel) VALUES (103, @p0)", key);
 			Browser browser = new Browser(m_Site).Start("lookup").Click("button1", "ebParcelID", "ALK-%");
-			browser.Click("btnAddressLink", browser.Select("gridParcel", 0, 1));
+			browser.Click("btnAddressLink", browser.Select("gridParcel", 0));
+			browser.Click("btnAddRight").Click("btnSearch", "ebParcelID", "ALK-B").Post("gridParcels", "Select", "0", "select");
 			Assert.True(browser.Shows("ALK-A") && browser.Shows("ALK-B"));
 
 			foreach (int row in new[] { 3, 4, 4 })

@@ -1,6 +1,7 @@
 using System;
 using Welririx.Common;
 using Welririx.Core;
+using Welririx.UI.Web.Controls;
 
 namespace Welririx.Property
 {
@@ -56,5 +57,14 @@ namespace Welririx.Property
 			get { return LoadLocalString("Title"); }
 		}
 		#endregion
+
+		/// <summary>
+		/// The key of the parcel picked in the parcel popup: the selected key of the grid state
+		/// it closes with.
+		/// </summary>
+		protected override object GetRightSidePrimaryKey(params object[] target)
+		{
+			return ((GridState)target[0]).SelectedKey;
+		}
 	}
 }
