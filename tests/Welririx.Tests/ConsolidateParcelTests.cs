@@ -126,6 +126,19 @@ namespace Welririx.Tests
 		}
 
 		[Fact]
+		public void FinishNeedsTheIDOfASingleChildAndLinkTwiceAddsAndCopiesNothingMore()
+		{
+			Browser browser = Open("CNT");
+			m_Site.Scalar("INSERT INTO ParcelDistrict (Parcel, District) SELECT ParcelKey, 'D1' FROM Parcel WHERE ParcelID = 'CNT-A'");
+			Child(browser, "", "districts", "on");
+			Assert.Contains("ebParcelID_msg\">Required", browser.Html);
+			browser.Click("btnFinish", "ebParcelID", "CNT-C");
+			Click(browser, "btnLink", "", 0);
+			Click(browser, "btnLink", "", 0);
+			Assert.Equal("2 1", m_Site.Scalar("SELECT (SELECT COUNT(*) FROM ParcelHierarchy WHERE ChildParcel = k) || ' ' || (SELECT COUNT(*) FROM ParcelDistrict WHERE Parcel = k) FROM (SELECT ParcelKey k FROM Parcel WHERE ParcelID = 'CNT-C')"));
+		}
+
+		[Fact]
 		public void CreateChildrenStoresTheSelectedChildrenWithoutLinks()
 		{
 			Browser browser = Open("CNK");

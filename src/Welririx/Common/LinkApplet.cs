@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web;
@@ -150,7 +151,7 @@ namespace Welririx.Common
 					result += Find(LeftSide, m_alLeft, leftKey, out left) + Find(RightSide, m_alRight, rightKey, out right);
 					result += link.SetProperty(LeftSide.LinkBind, left);
 					result += link.SetProperty(RightSide.LinkBind, right);
-					if (result.IsSuccess && link.Inquire().IsNoDataFound)
+					if (result.IsSuccess && InquireLink(left, right).IsNoDataFound)
 					{
 						result += link.Add();
 					}
@@ -158,6 +159,16 @@ namespace Welririx.Common
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// NoDataFound when no stored link has left and right in its LinkBind columns.
+		/// </summary>
+		protected Result InquireLink(IComponent left, IComponent right)
+		{
+			DataTable table;
+			Result result = Component.Query(ClassMap.Of(LinkType), LeftSide.LinkBind + "=@p0 AND " + RightSide.LinkBind + "=@p1", new object[] { left.PrimaryKey, right.PrimaryKey }, out table);
+			return result.IsSuccess && table.Rows.Count == 0 ? Result.NoDataFound : result;
 		}
 
 		#region Lists

@@ -282,7 +282,7 @@ namespace Welririx.Property
 								// CreateParcel throws ResultException on failure, which ends the
 								// whole loop through the catch below.
 								CreateParcel(parcel);
-								CopyGridData(parcel, parentList, false);
+								CopyGridData(parcel, parentList.FindAll(parent => InquireLink(parent, parcel).IsNoDataFound), false);
 
 								rightKeys.Add(parcel.ParcelID);
 							}

@@ -235,6 +235,7 @@ namespace Welririx.Property
 			{
 				result = new Result(-1, ResultSeverity.Error, LoadLocalString("OptionNotSupported", selected));
 			}
+			result += Page.AddCommand(new CmdSetControlAttribute("ebParcelID", "Required", _info.option == "Single"));
 			return result;
 		}
 		private bool CopyInfoFromBase()
