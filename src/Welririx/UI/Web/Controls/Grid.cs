@@ -132,9 +132,11 @@ namespace Welririx.UI.Web.Controls
 		/// </summary>
 		internal override Result Raise(string evt, string rule, string arg)
 		{
-			Component rows = Source() as Component;
 			if (evt == "zoom" && ZoomApplet != null)
+			{
+				Component rows = Source() as Component;
 				return Applet.CallChildApplet(ZoomApplet, delegate { if (rows != null) rows.Reset(); return Result.Success; }, State.SelectedKey, State.Columns[0].ID);
+			}
 			if (evt == "zoom")
 				return Applet.Invoke(rule, State.SelectedKey);
 			return Applet.Invoke(rule);
