@@ -50,7 +50,11 @@ namespace Welririx.Tests
 			Browser b = Form("CR-1", "tpgParcelDistricts");
 			b.Post("gridParcelDistricts", "FromGridRule", "", "add", b.Id("gridParcelDistricts") + "$new$gc_b_District", "D1");
 			b.Post("tpnParcelInfo", "", "tpgParcelLien", "tab");
-			b.Post("grdParcelLien", "FromGridRule", "", "add", b.Id("grdParcelLien") + "$new$alvtFilingNum", "F-1");
+			string g = b.Id("grdParcelLien");
+			b.Post("grdParcelLien", "FromGridRule", "", "add", g + "$new$alvtFilingNum", "F-1");
+			b.Post("grdParcelLien", "FromGridRule", "", "add");
+			b.Post("grdParcelLien", "ParcelLienEditRule", "0", "update", g + "$0$alvtFilingNum", "F-2", g + "$0$alvtAmount", "55");
+			b.Post("grdParcelLien", "DeleteParcelLienRule", "1", "delete");
 			b.Post("tpnParcelInfo", "", "tpgAddress", "tab");
 			AddAddress(b, 0);
 			b.Post("tpnParcelInfo", "", "tpgContacts", "tab");
@@ -63,6 +67,7 @@ namespace Welririx.Tests
 			Assert.Equal(1L, m_Site.Scalar("SELECT Version FROM Parcel WHERE ParcelID = 'CR-1' AND ParcelName = 'Lot CR-1' AND Section = '12'"));
 			Assert.Equal(new long[] { 1, 1, 1, 1 }, new[] { Count("ParcelDistrict", "Parcel", "CR-1"), Count("ParcelLien", "Parcel", "CR-1"),
 				Count("AddressParcelLink", "Parcel", "CR-1"), Count("ParcelContactLink", "ParcelKey", "CR-1") });
+			Assert.Equal("F-2|55", m_Site.Scalar("SELECT l.FilingNumber || '|' || CAST(l.Amount AS INTEGER) FROM ParcelLien l JOIN Parcel p ON p.ParcelKey = l.Parcel WHERE p.ParcelID = 'CR-1'"));
 		}
 
 		[Fact]

@@ -256,6 +256,28 @@ namespace Welririx.Property {
 			}
 			return item;
 		}
+		/// <summary>
+		/// Copies the cells of a lien grid row onto the lien; the parcel viewer and the create
+		/// screen show the same lien grid.
+		/// </summary>
+		public static void BindGridRowToLien(IParcelLien objParcelLien, GridState.GridRow objGridRow) {
+			objParcelLien.FilingNumber = (string)objGridRow.Cells["alvtFilingNum"].Value;
+			objParcelLien.FilingStatus.Code = (string)objGridRow.Cells["alvtFilingStatus"].Value;
+			objParcelLien.FilingType.Code = (string)objGridRow.Cells["alvtFilingType"].Value;
+			objParcelLien.FiledLocation = (string)objGridRow.Cells["alvtFiledLocation"].Value;
+			objParcelLien.FiledBy.EmployeeID = (string)objGridRow.Cells["alvtFiledBy"].Value;
+			objParcelLien.FiledDateTime = (DateTime)objGridRow.Cells["alvtFiledDTTM"].Value;
+			objParcelLien.Amount = (decimal)objGridRow.Cells["alvtAmount"].Value;
+			objParcelLien.Grantee = (string)objGridRow.Cells["alvtGrantee"].Value;
+			objParcelLien.Grantor = (string)objGridRow.Cells["alvtGrantor"].Value;
+			objParcelLien.Resolution.Code = (string)objGridRow.Cells["alvtResolution"].Value;
+			objParcelLien.ResolvedDateTime = (DateTime)objGridRow.Cells["alvtResolvedDTTM"].Value;
+			objParcelLien.ResolvedBy.EmployeeID = (string)objGridRow.Cells["alvtResolvedBy"].Value;
+			objParcelLien.UpdatedDateTime = (DateTime)objGridRow.Cells["alvtUpdatedDTTM"].Value;
+			objParcelLien.HoldNumber = (string)objGridRow.Cells["alvtHoldNum"].Value;
+			objParcelLien.ServiceAuthorizedBy = (string)objGridRow.Cells["alvtServiceAuth"].Value;
+			objParcelLien.Comments = (string)objGridRow.Cells["alvtComments"].Value;
+		}
 		#endregion
 		#region database operations
 		/// <summary>

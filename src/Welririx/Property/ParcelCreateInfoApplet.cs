@@ -374,6 +374,31 @@ namespace Welririx.Property
             // In create add address the AddressParcelLink collection should never have none loaded objects - DeleteLogicaly = true
             return ParcelApplet_Util.DeleteAddressParcelLink((IParcel)CompList.GetByID(Info.Bind_Parcel), ParcelApplet_Util.GridState(GetControlValue(VContext.SourceID)), true);
         }
+        /// <summary>
+        /// Copies an edited lien row onto the lien it shows, in memory until the parcel is saved.
+        /// </summary>
+        public Result ParcelLienEditRule()
+        {
+            Result result = Result.Success;
+            GridState gs = ParcelApplet_Util.GridState(GetControlValue(VContext.SourceID));
+            IComponentCollection liens = (IComponentCollection)CompList.GetByID(Info.Bind_Parcel).GetProperty("ParcelLiens");
+            foreach (GridState.GridRow row in gs.UpdatedRows)
+            {
+                IComponent lien;
+                result += liens.FindByKey(row.Key, out lien);
+                if (lien != null)
+                {
+                    ParcelApplet_Util.BindGridRowToLien((IParcelLien)lien, row);
+                }
+            }
+            gs.Refresh(true);
+            return result;
+        }
+        public Result DeleteParcelLienRule()
+        {
+            // As on the other grids, the lien is only taken out of the parcel in memory.
+            return FromGridRule();
+        }
 
         public Result RefreshCurrentGrid()
         {

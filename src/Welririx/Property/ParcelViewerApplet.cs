@@ -747,22 +747,7 @@ namespace Welririx.Property
                             // The grid values are copied onto the lien before any dialog opens.
                             // ResolveLienEventHandler then works on this same CompList instance,
                             // so it sees the edited values.
-                            objParcelLien.FilingNumber = (string)objGridRow.Cells["alvtFilingNum"].Value;
-                            objParcelLien.FilingStatus.Code = (string)objGridRow.Cells["alvtFilingStatus"].Value;
-                            objParcelLien.FilingType.Code = (string)objGridRow.Cells["alvtFilingType"].Value;
-                            objParcelLien.FiledLocation = (string)objGridRow.Cells["alvtFiledLocation"].Value;
-                            objParcelLien.FiledBy.EmployeeID = (string)objGridRow.Cells["alvtFiledBy"].Value;
-                            objParcelLien.FiledDateTime = (DateTime)objGridRow.Cells["alvtFiledDTTM"].Value;
-                            objParcelLien.Amount = (decimal)objGridRow.Cells["alvtAmount"].Value;
-                            objParcelLien.Grantee = (string)objGridRow.Cells["alvtGrantee"].Value;
-                            objParcelLien.Grantor = (string)objGridRow.Cells["alvtGrantor"].Value;
-                            objParcelLien.Resolution.Code = (string)objGridRow.Cells["alvtResolution"].Value;
-                            objParcelLien.ResolvedDateTime = (DateTime)objGridRow.Cells["alvtResolvedDTTM"].Value;
-                            objParcelLien.ResolvedBy.EmployeeID = (string)objGridRow.Cells["alvtResolvedBy"].Value;
-                            objParcelLien.UpdatedDateTime = (DateTime)objGridRow.Cells["alvtUpdatedDTTM"].Value;
-                            objParcelLien.HoldNumber = (string)objGridRow.Cells["alvtHoldNum"].Value;
-                            objParcelLien.ServiceAuthorizedBy = (string)objGridRow.Cells["alvtServiceAuth"].Value;
-                            objParcelLien.Comments = (string)objGridRow.Cells["alvtComments"].Value;
+                            ParcelApplet_Util.BindGridRowToLien(objParcelLien, objGridRow);
 
                             // The delinquency history is consulted only when the resolution state
                             // changes. If the lien has no history rows, it is saved without any
