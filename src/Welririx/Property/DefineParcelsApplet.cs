@@ -83,8 +83,8 @@ namespace Welririx.Property
 		/// <returns>Success, if successful.</returns>
 		protected override Result RetrieveStateSettings()
 		{
-			// State replaces the field defaults, so _info is null here if it was never saved.
-			_info = (DefineParcelsInfo)GetStateValue("_info");
+			// State replaces the field defaults once it has been saved; until then they stay.
+			_info = (DefineParcelsInfo)(GetStateValue("_info") ?? _info);
 			_checkboxPrefix = (string)GetStateValue("_checkboxPrefix");
 			return base.RetrieveStateSettings();
 		}
@@ -199,12 +199,12 @@ namespace Welririx.Property
 		public Result SetParcelID(params object[] target)
 		{
 			Result result = Result.Success;
-			if (target != null && target.Length > 0)
+			if (target != null && target.Length > 0 && target[0] is GridState && ((GridState)target[0]).SelectedKey != null)
 			{
 				GridState state = target[0] as GridState;
 				IParcel parcel = CompList.GetById<IParcel>("BasedOnParcel");
-				// The selected key is cast to int with no check, so a closed popup with no
-				// selection throws.
+				// Only a grid state with a selected row sets the key; a popup closed with no
+				// selection leaves the source parcel as it is.
 				parcel.ParcelKey = (int)state.SelectedKey;
 				result = parcel.LoadByKey();
 			}

@@ -130,13 +130,13 @@ namespace Welririx.Property
         }
 
         /// <summary>
-        /// A single GridState argument means a row was picked; any other shape is treated as a
-        /// cancel and leaves the address unchanged.
+        /// A single GridState argument with a selected row means a row was picked; any other
+        /// shape is treated as a cancel and leaves the address unchanged.
         /// </summary>
         public Result OnAddrPopupClose(params object[] target)
         {
             Result r = Result.Success;
-            if (target != null && target.Length == 1)
+            if (target != null && target.Length == 1 && target[0] is GridState && ((GridState)target[0]).SelectedKey != null)
             {
                 string compID = GetAddressCompID();
                 GridState gs = target[0] as GridState;

@@ -227,8 +227,8 @@ namespace Welririx.Property
             if (ValidatePageControls())
             {
                 // CurrentAction comes from state set by InitView(action, key); if it was never
-                // set, Equals is called on null and throws.
-                if (CurrentAction.Equals(Info.CreateParcelRuleName))
+                // set, nothing is saved, as for any other action.
+                if (Info.CreateParcelRuleName.Equals(CurrentAction))
                 {
                     IParcel parcel = (IParcel)CompList.GetByID(Info.Bind_Parcel);
                     if (parcel != null)
@@ -408,9 +408,8 @@ namespace Welririx.Property
             object oGrid = GetControlValue(gridName);
             // A tabbed grid's source ID looks like "grid!tab"; the part before "!" names the grid.
             // If neither form holds a GridState, nothing is refreshed.
-            if (!(oGrid is GridState)) // A tabbed grid
+            if (!(oGrid is GridState) && gridName.IndexOf("!") > 0) // A tabbed grid
             {
-                // IndexOf returns -1 when there is no "!", and Substring then throws.
                 gridName = gridName.Substring(0, gridName.IndexOf("!"));
                 oGrid = GetControlValue(gridName);
             }
@@ -574,9 +573,9 @@ namespace Welririx.Property
 
             // Returns the pager with the matches.
             dbo.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelKey"));
-            // Contains matching means a search for "12" also finds "A123", so NoDataFound is
-            // returned only when no parcel ID includes the text.
-            dbc.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelID", ComparisonOperator.Contains, id));
+            // Only a parcel with exactly this ID counts, so NoDataFound is returned when no
+            // parcel has it.
+            dbc.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelID", ComparisonOperator.Equal, id));
             result = GetSearchResults(out pager, dbo, dbc);
 
             if (result.IsSuccess && pager.Tables[0].Rows.Count == 0)

@@ -313,12 +313,14 @@ namespace Welririx.Property
 			{
 				IParcel objParcel = (IParcel)this.CompList.GetByID(Info.Bind_Parcel);
 				IParcel objClone=null;
-				// The result of CreateNewVersion is overwritten by the control updates that
-				// follow, so a failure here is not returned to the caller.
+				// The current version is loaded again either way; a failed CreateNewVersion is
+				// returned as it is, before the controls change and the confirmation is shown.
 				result=objParcel.CreateNewVersion(out objClone);
 				// Now change the Version, First change it to 0.
 				objParcel.Version=0;
 				objParcel.LoadByID();
+				if (result.HasFailed)
+					return result;
 
 
 				result = SetControlValueContaining("ebVersion", objParcel.Version.ToString());
@@ -848,7 +850,7 @@ namespace Welririx.Property
 		}
 
 		/// <summary>
-		/// Reloads the parcel and refreshes the current grid, or all grids
+		/// Reloads the parcel and refreshes the given grid, or all grids
 		/// </summary>
 		private Result RefreshParcelLienGrid( string p_sControlID	)
 		{
@@ -859,7 +861,7 @@ namespace Welririx.Property
 				result += objParcelComp.LoadByKey();
 				if (result.IsSuccess)
 				{
-					object ctrlValue=GetControlValue(CurrentGrid);
+					object ctrlValue=GetControlValue(p_sControlID);
 					if (ctrlValue  is GridState)
 					{
 						((GridState)ctrlValue).Refresh(true);
@@ -1004,9 +1006,8 @@ namespace Welririx.Property
 							IContactCapacityCode capacity = (IContactCapacityCode) this.NewComponent("Welririx.Property.ContactCapacityCode");
 							capacity.Code=updatedRow.Cells["gContactCapacity"].Value.ToString();
 							parcelContactLink.ContactCapacity = capacity;
-							// The result of the update transaction is not checked, and this method
-							// always returns Success.
-							ParcelApplet_Util.UpdateTransaction(parcelContactLink);
+							// A failed update transaction is returned to the caller.
+							result += ParcelApplet_Util.UpdateTransaction(parcelContactLink);
 							break;
 						}
 					}
@@ -1269,13 +1270,13 @@ namespace Welririx.Property
 				// commit or roll back the transaction depending on the result.
 				if (result.IsSuccess)
 				{
-					// The result of Commit or Rollback replaces the delete result, so the caller
-					// sees only the transaction outcome.
+					// A successful delete takes the commit's result; a failed one keeps its
+					// error after the rollback.
 					result = this.CurrentUser.GetProvider().Commit();
 				}
 				else
 				{
-					result = this.CurrentUser.GetProvider().Rollback();
+					result += this.CurrentUser.GetProvider().Rollback();
 				}
 			}
 
