@@ -74,7 +74,7 @@ namespace Welririx.UI.Web.Controls
 				applet.Page = this;
 				foreach (DictionaryEntry content in applet.Content)
 				{
-					Control holder = Find(this, control => control.ID != null && control.ClientID == (string)content.Key);
+					Control holder = FindByClientID(this, (string)content.Key);
 					if (holder != null)
 						LoadView(holder, (string)content.Value);
 				}
@@ -142,7 +142,7 @@ namespace Welririx.UI.Web.Controls
 				return Result.Success;
 			}
 			string id = source.Split('!')[0];
-			AppletControl control = Find(this, c => c.ID != null && c.ClientID == id) as AppletControl;
+			AppletControl control = FindByClientID(this, id) as AppletControl;
 			VisualApplet owner = control == null ? Applet : control.Applet;
 			owner.VContext.SourceID = source;
 			if (control == null)
@@ -262,11 +262,19 @@ namespace Welririx.UI.Web.Controls
 		}
 
 		/// <summary>
+		/// The control with this client id.
+		/// </summary>
+		internal static Control FindByClientID(Control root, string id)
+		{
+			return Find(root, control => control.ID != null && control.ClientID == id);
+		}
+
+		/// <summary>
 		/// The control with this client id, else the one with this id.
 		/// </summary>
 		internal static Control Find(Control root, string id)
 		{
-			return Find(root, control => control.ID != null && control.ClientID == id) ?? Find(root, control => control.ID == id);
+			return FindByClientID(root, id) ?? Find(root, control => control.ID == id);
 		}
 
 		internal static List<T> FindAll<T>(Control root) where T : Control
