@@ -12,8 +12,7 @@ namespace ParcelApplet
 	public class CreateParcelImperviousArea : System.Web.UI.UserControl
 	{
 		/// <summary>
-		/// Bound by name to controls in the markup; the class name differs from the file name, so
-		/// the markup's Inherits must use this one.
+		/// Bound by name to controls in the markup.
 		/// </summary>
 		protected Grid gdParcelImperviousArea;
 
