@@ -235,7 +235,7 @@ namespace Welririx.Property
 					parent.ParcelKey = key;
 					// Load failures are added to the result but the loop goes on, so a failed
 					// parent still reaches parentList.
-					result += ((IReadOnlyComponent)parent).Load();
+					result += parent.Load();
 
 					// Added before versioning, so child data is copied from the original parent,
 					// not from the new version.
@@ -244,7 +244,7 @@ namespace Welririx.Property
 					if (action == "Expire")
 					{						
 						parent.ExpireDate = DateTime.Now;
-						result += ((IComponent)parent).Update();
+						result += parent.Update();
 					}
 					else if (action == "Version") 
 					{

@@ -28,7 +28,7 @@ namespace Welririx.Property {
 						// address key, not the link key.
 						int objectkey = ParseKey(deletedKeys[0]);
 						for (int i = 0; i < parcel.AddressParcelLinks.Count ; i++) {								
-							IAddressParcelLink tempLink =((IParcel)parcel).AddressParcelLinks[i];
+							IAddressParcelLink tempLink =parcel.AddressParcelLinks[i];
 							if (tempLink.Address.AddressKey == objectkey) {
 								result = parcel.AddressParcelLinks.RemoveAt(i);
 								// Without bUpdateDB the link is dropped only from the in-memory
@@ -249,7 +249,7 @@ namespace Welririx.Property {
 				foreach (IComponent tempitem in collection) {
 					o = tempitem.GetProperty(sProperty);
 					if (o != null && o.ToString().Equals(sValue)) {
-						item = (IComponent) tempitem;
+						item = tempitem;
 						break;
 					}
 				}

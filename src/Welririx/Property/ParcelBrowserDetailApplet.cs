@@ -80,7 +80,7 @@ namespace Welririx.Property
 					{
 						// If the key is not an IParcel or its ParcelKey cannot be read, the
 						// exception is caught and the key is set to 0, which skips loading.
-						nParcelKey = (int)((Welririx.Property.IParcelBase)((Welririx.Property.IParcel)key)).ParcelKey;
+						nParcelKey = ((Welririx.Property.IParcel)key).ParcelKey;
 					}
 					catch(System.Exception)
 					{

@@ -120,35 +120,35 @@ namespace Welririx.Property
 
 			// Each block changes the bound value before adding the filter, so the component keeps
 			// the value with "_" in place of "?".
-			if(((IParcelBase)oParcel).ParcelID!=null && ((IParcelBase)oParcel).ParcelID.Length >0)
+			if(oParcel.ParcelID!=null && oParcel.ParcelID.Length >0)
 			{
-				((IParcelBase)oParcel).ParcelID=((IParcelBase)oParcel).ParcelID.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelID", ComparisonOperator.Like, ((IParcelBase)oParcel).ParcelID));
+				oParcel.ParcelID=oParcel.ParcelID.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelID", ComparisonOperator.Like, oParcel.ParcelID));
 			}
-			if(((IParcelBase)oParcel).ParcelName!=null && ((IParcelBase)oParcel).ParcelName.Length>0)
+			if(oParcel.ParcelName!=null && oParcel.ParcelName.Length>0)
 			{
-				((IParcelBase)oParcel).ParcelName=((IParcelBase)oParcel).ParcelName.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelName", ComparisonOperator.Like, ((IParcelBase)oParcel).ParcelName));
+				oParcel.ParcelName=oParcel.ParcelName.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelName", ComparisonOperator.Like, oParcel.ParcelName));
 			}
-			if(((IParcelBase)oParcel).ParcelType != null && ((IComponentCode)((IParcelBase)oParcel).ParcelType).Code.Length > 0)
+			if(oParcel.ParcelType != null && oParcel.ParcelType.Code.Length > 0)
 			{
-				((IComponentCode)((IParcelBase)oParcel).ParcelType).Code = ((IComponentCode)((IParcelBase)oParcel).ParcelType).Code.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelType.Code", ComparisonOperator.Like, ((IComponentCode)((IParcelBase)oParcel).ParcelType).Code));
+				oParcel.ParcelType.Code = oParcel.ParcelType.Code.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelType.Code", ComparisonOperator.Like, oParcel.ParcelType.Code));
 			}
-			if(((IParcelBase)oParcel).ParcelStatus != null && ((IComponentCode)((IParcelBase)oParcel).ParcelStatus).Code.Length >0)
+			if(oParcel.ParcelStatus != null && oParcel.ParcelStatus.Code.Length >0)
 			{
-				((IComponentCode)((IParcelBase)oParcel).ParcelStatus).Code = ((IComponentCode)((IParcelBase)oParcel).ParcelStatus).Code.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelStatus.Code", ComparisonOperator.Like, ((IComponentCode)((IParcelBase)oParcel).ParcelStatus).Code));
+				oParcel.ParcelStatus.Code = oParcel.ParcelStatus.Code.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelStatus.Code", ComparisonOperator.Like, oParcel.ParcelStatus.Code));
 			}
-			if(((IParcelBase)oParcel).Area.Code!=null && ((IParcelBase)oParcel).Area.Code.Length>0)
+			if(oParcel.Area.Code!=null && oParcel.Area.Code.Length>0)
 			{
-				((IParcelBase)oParcel).Area.Code=((IParcelBase)oParcel).Area.Code.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Area.Code", ComparisonOperator.Like, ((IParcelBase)oParcel).Area.Code));
+				oParcel.Area.Code=oParcel.Area.Code.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Area.Code", ComparisonOperator.Like, oParcel.Area.Code));
 			}
-			if(((IParcelBase)oParcel).County.Code!=null && ((IParcelBase)oParcel).County.Code.Length>0)
+			if(oParcel.County.Code!=null && oParcel.County.Code.Length>0)
 			{
-				((IParcelBase)oParcel).County.Code=((IParcelBase)oParcel).County.Code.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.County.Code", ComparisonOperator.Like, ((IParcelBase)oParcel).County.Code));
+				oParcel.County.Code=oParcel.County.Code.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.County.Code", ComparisonOperator.Like, oParcel.County.Code));
 			}
 			// District is read directly from the control because parcel districts are a linked
 			// collection. This assumes the control is on the panel, since Length is read without a
@@ -159,25 +159,25 @@ namespace Welririx.Property
 				sDistrict=sDistrict.Replace("?","_");
 				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.ParcelDistricts.District.Code", ComparisonOperator.Like, sDistrict));
 			}
-			if(((IParcelBase)oParcel).SubDivisionCode.Code!=null && ((IParcelBase)oParcel).SubDivisionCode.Code.Length>0)
+			if(oParcel.SubDivisionCode.Code!=null && oParcel.SubDivisionCode.Code.Length>0)
 			{
-				((IParcelBase)oParcel).SubDivisionCode.Code=((IParcelBase)oParcel).SubDivisionCode.Code.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.SubDivisionCode.Code", ComparisonOperator.Like, ((IParcelBase)oParcel).SubDivisionCode.Code));
+				oParcel.SubDivisionCode.Code=oParcel.SubDivisionCode.Code.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.SubDivisionCode.Code", ComparisonOperator.Like, oParcel.SubDivisionCode.Code));
 			}
-			if(((IParcelBase)oParcel).Section!=null && ((IParcelBase)oParcel).Section.Length>0)
+			if(oParcel.Section!=null && oParcel.Section.Length>0)
 			{
-				((IParcelBase)oParcel).Section=((IParcelBase)oParcel).Section.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Section", ComparisonOperator.Like, ((IParcelBase)oParcel).Section));
+				oParcel.Section=oParcel.Section.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Section", ComparisonOperator.Like, oParcel.Section));
 			}
-			if(((IParcelBase)oParcel).Lot!=null && ((IParcelBase)oParcel).Lot.Length>0)
+			if(oParcel.Lot!=null && oParcel.Lot.Length>0)
 			{
-				((IParcelBase)oParcel).Lot=((IParcelBase)oParcel).Lot.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Lot", ComparisonOperator.Like, ((IParcelBase)oParcel).Lot));
+				oParcel.Lot=oParcel.Lot.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Lot", ComparisonOperator.Like, oParcel.Lot));
 			}
-			if(((IParcelBase)oParcel).Block!=null && ((IParcelBase)oParcel).Block.Length>0)
+			if(oParcel.Block!=null && oParcel.Block.Length>0)
 			{
-				((IParcelBase)oParcel).Block=((IParcelBase)oParcel).Block.ToString().Replace("?","_");
-				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Block", ComparisonOperator.Like, ((IParcelBase)oParcel).Block));
+				oParcel.Block=oParcel.Block.ToString().Replace("?","_");
+				oWhere.Add(new IDOperativeByCommonID("Property", "Parcel.Block", ComparisonOperator.Like, oParcel.Block));
 			}
 			// Unchecked means only parcels with no expiry date, or one that is today or later, are
 			// shown. If the control is missing, no expiry filter is added.

@@ -148,14 +148,14 @@ namespace Welririx.Property
 				// Selected rows are identified by the key set of the grid selection. An empty
 				// selection returns an error instead of opening the child. A missing grid state
 				// returns Success and does nothing.
-				ICollection idColl=(ICollection)objGridState.GetSelectedList().Keys;
+				ICollection idColl=objGridState.GetSelectedList().Keys;
 				if (idColl!=null && idColl.Count>0)
 				{
 					rReturn=base.CallChildApplet("Welririx.Property.ParcelBulkUpdateApplet", new EventDelegate(this.RefreshResults),new object[] {idColl});
 				}
 				else
 				{
-					rReturn=new Result( (long)0, ResultSeverity.Error, "At least one records has to be selected");
+					rReturn=new Result( 0, ResultSeverity.Error, "At least one records has to be selected");
 				}
 			}
 			return rReturn;
@@ -184,7 +184,7 @@ namespace Welririx.Property
 			
 			if (objGridState!=null)
 			{
-				ICollection idColl	= (ICollection)objGridState.GetSelectedList().Keys;
+				ICollection idColl	= objGridState.GetSelectedList().Keys;
 				rReturn = CallChildApplet(moniker, new EventDelegate(this.RefreshResults),new object[] {left ? idColl : null, right ? idColl : null});
 			}
 			return rReturn;

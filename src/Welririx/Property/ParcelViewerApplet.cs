@@ -516,20 +516,20 @@ namespace Welririx.Property
 						}
 						else
 						{
-							result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null object Parcel in OnClickAddParcelImpreviousArea(). ");
+							result += new Welririx.Core.Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null object Parcel in OnClickAddParcelImpreviousArea(). ");
 						}
 
                     }
 					else
 					{
-						result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnClickAddParcelImpreviousArea(). ");
+						result += new Welririx.Core.Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnClickAddParcelImpreviousArea(). ");
 					}
 				}
 
 			}
 			else
 			{
-				result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickAddParcelImpreviousArea().");
+				result += new Welririx.Core.Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickAddParcelImpreviousArea().");
 			}
 			return result;
 
@@ -593,25 +593,25 @@ namespace Welririx.Property
 							}
 							else
 							{
-								result += new Welririx.Core.Result(this, (long)ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Unable to load object ParcelImperviousArea in OnClickUpdateParcelImpreviousArea().");
+								result += new Welririx.Core.Result(this, ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Unable to load object ParcelImperviousArea in OnClickUpdateParcelImpreviousArea().");
 							}
 						}
 						else
 						{
-							result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null object Parcel in CompList in OnUpdateAddParcelImpreviousArea(). ");
+							result += new Welririx.Core.Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null object Parcel in CompList in OnUpdateAddParcelImpreviousArea(). ");
 						}
 
                     }
 					else
 					{
-						result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnUpdateAddParcelImpreviousArea(). ");
+						result += new Welririx.Core.Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnUpdateAddParcelImpreviousArea(). ");
 					}
 				}
 
 			}
 			else
 			{
-				result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickUpdateParcelImpreviousArea().");
+				result += new Welririx.Core.Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickUpdateParcelImpreviousArea().");
 			}
 			return result;
 		}
@@ -643,19 +643,19 @@ namespace Welririx.Property
 							}
 							else
 							{
-								result += new Welririx.Core.Result(this, (long)ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Unable to load object ParcelImperviousArea in OnClickDeleteParcelImpreviousArea().");
+								result += new Welririx.Core.Result(this, ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Unable to load object ParcelImperviousArea in OnClickDeleteParcelImpreviousArea().");
 							}
 						}
 					}
 					else
 					{
-						result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnDeleteAddParcelImpreviousArea(). ");
+						result += new Welririx.Core.Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create object of ParcelImperviousArea in OnDeleteAddParcelImpreviousArea(). ");
 					}
 				}
 			}
 			else
 			{
-				result += new Welririx.Core.Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickDeleteParcelImpreviousArea().");
+				result += new Welririx.Core.Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to find control named " + m_PARCELIMPERVIOUSAREAGrid + " in OnClickDeleteParcelImpreviousArea().");
 			}
 
 			return result;
@@ -800,7 +800,7 @@ namespace Welririx.Property
                                 }
                                 else
                                 {
-                                    result += new Result(this, (long)ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Failed to create a new object of AccountDelinquency in ParcelLienEditRule");
+                                    result += new Result(this, ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Failed to create a new object of AccountDelinquency in ParcelLienEditRule");
                                 }
                             }
                             else
@@ -817,7 +817,7 @@ namespace Welririx.Property
                 }
                 else
                 {
-                    result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in ParcelLienEditRule");
+                    result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in ParcelLienEditRule");
                 }
 
             }
@@ -843,7 +843,7 @@ namespace Welririx.Property
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in ResolveLienEventHandler");
+					result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in ResolveLienEventHandler");
 				}
 			}
 			return result;
@@ -887,7 +887,7 @@ namespace Welririx.Property
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the Address object from Complist in RefreshParcelLienGrid");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the Address object from Complist in RefreshParcelLienGrid");
 			}
 			return result;
 		}
@@ -940,7 +940,7 @@ namespace Welririx.Property
 								}
 								else
 								{
-									result += new Result(this, (long)ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Failed to create a new object of LineItemPendingStatesCollection in DeleteParcelLienRule");
+									result += new Result(this, ResultCodesApplet.FAILEDLoad, ResultSeverity.Error, "Failed to create a new object of LineItemPendingStatesCollection in DeleteParcelLienRule");
 								}
 							}
 							else
@@ -963,7 +963,7 @@ namespace Welririx.Property
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in DeleteParcelLienRule");
+					result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Failed to repopulate the ParcelLien object from Complist in DeleteParcelLienRule");
 				}
 
 			} // if objGrid != null
@@ -1234,7 +1234,7 @@ namespace Welririx.Property
 			}
 			catch(Exception ex)
 			{
-				result += new Result((long) 0, ResultSeverity.Error, ex);
+				result += new Result(0, ResultSeverity.Error, ex);
 			}
 			finally
 			{
@@ -1263,7 +1263,7 @@ namespace Welririx.Property
 			}
 			catch(Exception ex)
 			{
-				result += new Result((long) 0, ResultSeverity.Error, ex);
+				result += new Result(0, ResultSeverity.Error, ex);
 			}
 			finally
 			{
