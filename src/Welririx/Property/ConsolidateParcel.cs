@@ -356,7 +356,7 @@ namespace Welririx.Property
 				{
 					// Code 6011 is handled here as a duplicate parcel and reported with the parcel
 					// ID.
-					if (r.Code == 6011) 
+					if (r.Code == Welririx.Core.Data.DataProvider.m_DUPLICATE) 
 					{
 						throw new ResultException(new Result(-1, ResultSeverity.Error, parcel.ParcelID + " already exists in the system."));
 					}
@@ -535,7 +535,7 @@ namespace Welririx.Property
 
 					// 6011 is treated as an item that was added twice and is skipped; any other
 					// failure stops the copy.
-					if (result.HasFailed && result.Code != 6011) // errors because we add the item twice are ignored
+					if (result.HasFailed && result.Code != Welririx.Core.Data.DataProvider.m_DUPLICATE) // errors because we add the item twice are ignored
 					{	
 						throw new ResultException(result);
 					}

@@ -245,7 +245,7 @@ namespace Welririx.Property
                             // 6011 is the code this screen treats as a parcel ID already taken, so
                             // the message is shown at the ParcelID box instead of as a general
                             // error.
-                            if (result.Code.Equals(6011L))
+                            if (result.Code.Equals(DataProvider.m_DUPLICATE))
                             {
                                 string strErrorMessage = LoadLocalString("IDAlreadyTaken", parcel.ParcelID);
                                 result = Page.AddCommand(new CmdSetValidationMsg("ebParcelID", strErrorMessage));

@@ -268,7 +268,7 @@ namespace Welririx.Property
                         {
                             Page.AddCommand(new CmdUpdateRecordSuccess());	//	Display title bar modified icon, and white background for success
                         }
-                        else if (result.Code == 6011 || result.Code == 6007)	//	6011 ---> Business logic constraint & 6007-- Integrity Constraint
+                        else if (result.Code == DataProvider.m_DUPLICATE || result.Code == DataProvider.m_CONSTRAINT)	//	6011 ---> Business logic constraint & 6007-- Integrity Constraint
                         {
                             result = objParcel.RollBackTransaction("ebParcelID");
                             result = Page.AddCommand(new CmdSetValidationMsg("ebParcelID", LoadLocalString("DuplicateParcelID")));	//	Display duplicate message

@@ -19,7 +19,7 @@ namespace Welririx.Core.Data
 		#region Fields
 		private const string m_ITEMKEY = "Welririx.Core.Data.DataProvider";
 		internal const long m_DUPLICATE = 6011;
-		private const long m_CONSTRAINT = 6007;
+		internal const long m_CONSTRAINT = 6007;
 		private const long m_FAILED = 6000;
 
 		private static readonly object m_Lock = new object();
