@@ -273,9 +273,9 @@ namespace Welririx.Property
 					{
 						// Each selected ID is matched against every right-side parcel by exact,
 						// case-sensitive ParcelID.
-						foreach (IComponent ilb in RightList)
+						foreach (IComponent component in RightList)
 						{							
-							IParcel parcel = ilb as IParcel; 
+							IParcel parcel = component as IParcel; 
 
 							if (parcel.ParcelID == key)
 							{
@@ -320,9 +320,9 @@ namespace Welririx.Property
 			{
 				foreach (string key in rightSelectedKeys)
 				{
-					foreach (IComponent ilb in RightList)
+					foreach (IComponent component in RightList)
 					{							
-						IParcel parcel = ilb as IParcel; 
+						IParcel parcel = component as IParcel; 
 
 						if (parcel.ParcelID == key)
 						{

@@ -125,15 +125,15 @@ namespace Welririx.Property {
 				string property = gs.Bind.Substring(gs.Bind.IndexOf(".") + 1);
 				object o = boMain.GetProperty(property);
 				if (o is IComponentCollection) {
-					IComponentCollection col2 = (IComponentCollection) o;
+					IComponentCollection collection = (IComponentCollection) o;
 					IComponent item = null;
 					if (gs.AddedRows.Count > 0) {
-						item = col2.NewChild();
+						item = collection.NewChild();
 						result += BindGridRowsToComponent(gs, ref item);
 						// No single added row was bound, so the empty child created by NewChild is
 						// taken back out of the collection.
 						if (result.IsNoDataFound) {
-							result += col2.Remove(item);
+							result += collection.Remove(item);
 						}
 						else {
 							if (item is IParcelHierarchy) {
@@ -164,7 +164,7 @@ namespace Welririx.Property {
 							if (result.IsSuccess)
 								gs.Refresh(true);
 							else
-								col2.Remove(item);
+								collection.Remove(item);
 						}
 					}
 					else
@@ -174,20 +174,20 @@ namespace Welririx.Property {
 								// Contacts are matched by LinkKey, hierarchy rows by their hidden
 								// parent or child key cell, and other collections by their code
 								// property.
-								if (col2 is IParcelContactLinkCollection)
-									item = FindByProperty(col2, "LinkKey", GetGridCell(rows[0], "LinkKey") as string);
+								if (collection is IParcelContactLinkCollection)
+									item = FindByProperty(collection, "LinkKey", GetGridCell(rows[0], "LinkKey") as string);
 								else
-									if (col2 is IParcelHierarchyCollection) {
+									if (collection is IParcelHierarchyCollection) {
 										if (property.Equals("ParcelParents"))
-											result = col2.FindByKey(rows[0].Cells["gc_k_ParentHierarchyKey"].Value,
+											result = collection.FindByKey(rows[0].Cells["gc_k_ParentHierarchyKey"].Value,
 												out item);
 										else
 											if (property.Equals("ParcelChildren"))
-												result = col2.FindByKey(rows[0].Cells["gc_k_ChildHierarchyKey"].Value,
+												result = collection.FindByKey(rows[0].Cells["gc_k_ChildHierarchyKey"].Value,
 													out item);
 									}
 									else
-										item = FindComponentByCodeInGridRow(rows[0], col2);
+										item = FindComponentByCodeInGridRow(rows[0], collection);
 								if (result.IsSuccess && item !=null) {
 									result += BindGridRowsToComponent(gs, ref item);
 									if(bUpdateDB) result += UpdateTransaction(boMain, item);
@@ -201,9 +201,9 @@ namespace Welririx.Property {
 								if (array.Count > 0) {
 									// Only the first deleted key is handled per call; any other
 									// keys in DeletedKeys are left alone.
-									result = col2.FindByKey(array[0], out item);
+									result = collection.FindByKey(array[0], out item);
 									if (item !=null) {
-										result += col2.Remove(item);
+										result += collection.Remove(item);
 										if(bUpdateDB) result += DeleteTransaction(boMain, item);
 									}
 								}

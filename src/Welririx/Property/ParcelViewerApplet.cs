@@ -670,7 +670,7 @@ namespace Welririx.Property
         {
             Result result = Result.Success;
             GridState objGrid = null;
-            bool deciphered = false;
+            bool resolved = false;
             bool toBeResolved = false;
             bool toBeUnresolved = false;
             bool toBeResolvedResult = false;
@@ -684,7 +684,7 @@ namespace Welririx.Property
                     // loop through all the updated rows but really there can only be 1 updated row
                     foreach (GridState.GridRow objGridRow in objGrid.UpdatedRows)
                     {
-                        deciphered = false;
+                        resolved = false;
                         toBeResolved = false;
                         toBeUnresolved = false;
                         toBeResolvedResult = false;
@@ -701,8 +701,8 @@ namespace Welririx.Property
                             if (!(objParcelLien.Resolution.Code.Equals(" ") &&
                                 objParcelLien.ResolvedBy.EmployeeID.Equals(" ") &&
                                 objParcelLien.ResolvedDateTime.Equals(NullDefault.DateTimeDefault)))
-                                deciphered = true;
-                            if (deciphered)
+                                resolved = true;
+                            if (resolved)
                             {
                                 // For a lien that is already resolved, any difference between the
                                 // stored resolution fields and the grid row marks it as a
@@ -713,7 +713,7 @@ namespace Welririx.Property
                                     toBeResolved = true;
                             }
 
-                            if (!deciphered)
+                            if (!resolved)
                             {
                                 // condition a for where the EmployeeId and Resolution code are empty
                                 if (!NullDefault.StringDefault.Equals(objGridRow.Cells["alvtResolution"].Value.ToString()) ||
@@ -732,7 +732,7 @@ namespace Welririx.Property
 
                             if (toBeResolved)
                             {
-                                if (deciphered)
+                                if (resolved)
                                 {
                                     // leave when no resolution field was cleared and the resolved date is unchanged or empty
                                     if (!((objParcelLien.Resolution.Code.Equals(" ") || !NullDefault.StringDefault.Equals(objGridRow.Cells["alvtResolution"].Value.ToString())) &&
@@ -1119,17 +1119,17 @@ namespace Welririx.Property
 					if (result.IsSuccess && result.IsNoDataFound)            //	OK, the SETable does NOT have the key yet
 					{
 						//	be default copy this into the app
-						string					S = CurrentGrid;
+						string					sGrid = CurrentGrid;
 						string					sColumn = "";
-						int						iPosDot = S.IndexOf("!");
+						int						iPosDot = sGrid.IndexOf("!");
                         
 						if (iPosDot > 0)
 						{
-							sColumn = S.Substring(iPosDot + 1);
-							S = S.Substring(0, iPosDot);
+							sColumn = sGrid.Substring(iPosDot + 1);
+							sGrid = sGrid.Substring(0, iPosDot);
 						}
 
-						object ctrlValue = GetControlValue(S);
+						object ctrlValue = GetControlValue(sGrid);
 						if (ctrlValue is GridState)
 						{
 							GridState objGrid = (GridState)ctrlValue;
